@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BestHTTP;
 using LitJson;
 
 public class AssetUrlModel

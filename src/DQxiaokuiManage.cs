@@ -3,7 +3,6 @@
  * GameOver through EventCenter half a second after Gameovre, and can hide the hat object it finds
  * through its bone chain.
  */
-using Common;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@
  * box opening to QQGameModesManage, and Gameovre sends the GameOver event through EventCenter
  * after a 0.5-second coroutine delay.
  */
-using Common;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Serialization;
 
 /// <summary>
 /// 游戏工具类
@@ -19,7 +18,7 @@ public class GameUtil
     /// </summary>
     /// <param name="o"></param>
     /// <returns></returns>
-    public static String JsonSerialize(Object o)
+    public static String JsonSerialize(object o)
     {
         return Json.Serialize(o);
     }

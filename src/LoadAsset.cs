@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using BestHTTP;
 #region 加载资源
 /*
  * 主要分为模型资源和版本号资源

@@ -9,7 +9,7 @@ public class Messagedemo : MonoBehaviour {
 
 	private Button qu;
 
-	private Text t;
+	public Text t;
 
 	public string stringtoedit;
 

@@ -1,4 +1,3 @@
-using Cydavex;
 using UnityEngine;
 
 public class SetQQModes : MonoBehaviour

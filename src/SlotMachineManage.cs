@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using System.Timers;
-using DG.Tweening.Core;
 
 public class SlotMachineManage : MonoBehaviour
 {

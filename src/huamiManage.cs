@@ -2,7 +2,6 @@
  * Handles calls made on one character model. It finds its HM_leg child in Awake and can hide it,
  * forwards box opening to QQGameModesManage, and sends GameOver after half a second.
  */
-using Common;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
