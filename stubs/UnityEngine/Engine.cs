@@ -60,6 +60,19 @@ namespace UnityEngine
             return objects.ToArray().Where(g => g.live);
         }
 
+        /// <summary>The host: the live object at a path from a root ("Canvas/ToolTips"), shown or
+        /// hidden; a single name also finds a child.</summary>
+        public static GameObject FindAny(string path)
+        {
+            string[] parts = path.Split(new[] { '/' }, 2);
+            foreach (GameObject root in LiveObjects().Where(g => g.transform.parent == null && g.name == parts[0]))
+            {
+                Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
+                if (t != null) return t.gameObject;
+            }
+            return parts.Length > 1 ? null : LiveObjects().FirstOrDefault(g => g.name == path);
+        }
+
         /// <summary>Runs the builder with every new object held back (no Awake); returns the roots made.</summary>
         public static List<GameObject> Build(Action builder)
         {
