@@ -19,5 +19,17 @@ public static class Assets
         Engine.MarkAsset(HttpController);
         Engine.MarkAsset(ResouceController);
         Engine.MarkAsset(Music);
+        foreach (string model in new[] { "xiaokui_game", "shaoqiang", "title_effect", "DM_AR", "redpackettwo", "SlotMachine", "beerDemoMode", "dqbwz_dh" })
+        {
+            AssetBundle.Register(model, Model(model));
+        }
+    }
+
+    /// <summary>A bundle's model: built outside the scenes, then kept as an asset.</summary>
+    private static GameObject Model(string name)
+    {
+        GameObject model = null;
+        Engine.Build(() => model = new GameObject(name));
+        return model;
     }
 }

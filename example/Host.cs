@@ -15,9 +15,21 @@ using Vuforia;
 
 public static class Host
 {
-    /// <summary>Registers the assets and scenes, loads scene Initialize and runs its first frame.</summary>
+    /// <summary>The content server stand-in that the hosts setting points at.</summary>
+    public static ArServer Server;
+
+    /// <summary>Starts the content server (its data folder: the setting AR_SERVER_DATA), points the
+    /// hosts that the code names at it (the setting AR_HOSTS, unless given), registers the assets
+    /// and scenes, loads scene Initialize and runs its first frame.</summary>
     public static void Boot()
     {
+        string data = Environment.GetEnvironmentVariable("AR_SERVER_DATA");
+        Server = new ArServer(string.IsNullOrEmpty(data) ? Path.Combine(AppContext.BaseDirectory, "ArServerData") : data);
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("AR_HOSTS")))
+        {
+            string local = "=127.0.0.1:" + Server.Port;
+            Environment.SetEnvironmentVariable("AR_HOSTS", string.Join(";", new[] { "ar.service.example", "wxar.service.example", "api.arservice.example", "203.0.113.10" }.Select(h => h + local)));
+        }
         Assets.Register();
         Scenes.Register();
         Engine.LoadScene("Initialize");

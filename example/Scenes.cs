@@ -5,6 +5,7 @@
 using PathologicalGames;
 using UnityEngine;
 using UnityEngine.UI;
+using Vuforia;
 
 public static class Scenes
 {
@@ -28,20 +29,63 @@ public static class Scenes
         GameObject demo = new GameObject("Messagedemo", typeof(Messagedemo));
         demo.GetComponent<Messagedemo>().t = Child(demo, "Text").AddComponent<Text>();
 
-        GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
-        GameObject tips = Child(canvas, "ToolTips");
-        tips.transform.position = new Vector3(-300 * Screen.width / 800, Screen.height / 2 / 2 / 2, 0);
-        Child(tips, "Text").AddComponent<Text>();
+        Canvas();
 
         Pool("HttpPool", Assets.HttpController);
         Pool("ResoucePool", Assets.ResouceController);
         Pool("prefabPool", Assets.Music);
     }
 
-    /// <summary>The AR scene: stopU3d tells the native app that AR is up and takes its cameraStop.</summary>
+    /// <summary>The pictures of scene PenguinRoot: target object name and trackable name.</summary>
+    public static readonly string[,] Targets =
+    {
+        { "BwDqgTarget", "BwDqg" }, { "SlotMachineTarget", "SlotMachine" }, { "redpackettwoTarget", "redpackettwo" },
+        { "927youhjTarget", "youhj" }, { "927saoqiangTarget", "saoqiang" }, { "927saoqiangHai", "suyuanHai" },
+        { "927saoqiangcoyote", "suyuancoyote" }, { "927saoqiangbiaoping", "biaoping" }, { "wuchangdami", "wuchangdami" },
+        { "beerDemoModeTarget", "beervideo" }, { "newvideo", "newvideo" }, { "DM_mark", "DM_mark" },
+    };
+
+    /// <summary>The AR scene: the camera, the pictures, the content chain's scripts, the Loading UI
+    /// and the toasts; stopU3d tells the native app that AR is up and takes its cameraStop.</summary>
     private static void PenguinRoot()
     {
         new GameObject("stopU3d", typeof(stopU3d));
+        GameObject camera = new GameObject("ARCamera", typeof(Camera));
+        camera.tag = "MainCamera";
+        for (int i = 0; i < Targets.GetLength(0); i++)
+        {
+            GameObject target = new GameObject(Targets[i, 0]);
+            target.AddComponent<ImageTargetBehaviour>().mTrackableName = Targets[i, 1];
+            target.AddComponent<DefaultTrackableEventHandler>();
+            if (Targets[i, 1] == "youhj" || Targets[i, 1] == "SlotMachine")
+            {
+                // The picture's own plane: shown while the camera sees it.
+                new GameObject("Plane", typeof(MeshRenderer), typeof(BoxCollider)).transform.SetParent(target.transform, false);
+            }
+        }
+        foreach (System.Type script in new[] { typeof(GameManage), typeof(LoadData), typeof(LoadAsset), typeof(LoadMarkDateList), typeof(Gameout), typeof(SetQQModes) })
+        {
+            new GameObject(script.Name, script);
+        }
+        GameObject canvas = Canvas();
+        Loading loading = Child(canvas, "Loading").AddComponent<Loading>();
+        loading.loadingImage = Child(loading.gameObject, "loadingImage").AddComponent<Image>();
+        loading.loadingText = Child(loading.gameObject, "loadingText").AddComponent<Text>();
+        loading.zhuoQQloading = Child(loading.gameObject, "zhuoQQloading").AddComponent<Image>();
+        loading.redpackettwoloading = Child(loading.gameObject, "redpackettwoloading").AddComponent<Image>();
+        loading.SlotMachineloading = Child(loading.gameObject, "SlotMachineloading").AddComponent<Image>();
+        loading.beerDemoloading = Child(loading.gameObject, "beerDemoloading").AddComponent<Image>();
+        loading.BwDqgloading = Child(loading.gameObject, "BwDqgloading").AddComponent<Image>();
+    }
+
+    /// <summary>The UI canvas with the toast (ToolTips and its Text) off screen.</summary>
+    private static GameObject Canvas()
+    {
+        GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
+        GameObject tips = Child(canvas, "ToolTips");
+        tips.transform.position = new Vector3(-300 * Screen.width / 800, Screen.height / 2 / 2 / 2, 0);
+        Child(tips, "Text").AddComponent<Text>();
+        return canvas;
     }
 
     public static GameObject Child(GameObject parent, string name)

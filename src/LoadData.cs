@@ -22,6 +22,7 @@ public class LoadData : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        EventCenter.SendEvent(EEvent.LoadUpdateVersion);
     }
 
     // Update is called once per frame
@@ -61,7 +62,7 @@ public class LoadData : MonoBehaviour
     private void recevieUpdateVersion(Events e)
     {
         string Htttpstr = string.Empty;
-        string jsonstr = JsonMapper.ToJson(Htttpstr);
+        string jsonstr = GameUtil.JsonSerialize(Htttpstr);
         Proxy.getUpdateVersio(UrlPath.UpdateVersion, jsonstr);
     }
 
@@ -104,6 +105,16 @@ public class LoadData : MonoBehaviour
             Dictionary<string, object> json3 = e.Data as Dictionary<string, object>;
             Dictionary<string, object> urlDate = GameUtil.JsonDeserializeDics(GameUtil.JsonSerialize(json3["_data"]));
             AssetUrlModel.GetInstance().initparam1(urlDate);
+            List<object> arMaterialLists = urlDate["arMaterialList"] as List<object>;
+            foreach (object arMaterialList in arMaterialLists)
+            {
+                Dictionary<string, object> arMaterialListDic = arMaterialList as Dictionary<string, object>;
+                AssetUrlModel.GetInstance().initDate(arMaterialListDic);
+
+
+                EventCenter.SendEvent(new Events(EEvent.loadDataFinish));
+
+            }
             if(AssetUrlModel.GetInstance().getparam1() != null && AssetUrlModel.GetInstance().getparam1() != string.Empty)
             {
                 SelectPlatform.SendMessage("getGoodsId", AssetUrlModel.GetInstance().getparam1());
@@ -146,17 +157,6 @@ public class LoadData : MonoBehaviour
                 {
                     SelectPlatform.SendMessage("getGoodsId", "17490");
                 }
-            }
-
-            List<object> arMaterialLists = urlDate["arMaterialList"] as List<object>;
-            foreach (object arMaterialList in arMaterialLists)
-            {
-                Dictionary<string, object> arMaterialListDic = arMaterialList as Dictionary<string, object>;
-                AssetUrlModel.GetInstance().initDate(arMaterialListDic);
-
-
-                EventCenter.SendEvent(new Events(EEvent.loadDataFinish));
-
             }
         }
     }

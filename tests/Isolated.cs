@@ -75,6 +75,41 @@ public static class Isolated
         return Capture(() => Host.Run(new StringReader(commands)));
     }
 
+    /// <summary>A copy of the server stand-in's data that a test may change (AR_SERVER_DATA).</summary>
+    public static string ServerData()
+    {
+        string copy = Path.Combine(Path.GetTempPath(), "ar-server-" + Guid.NewGuid().ToString("N"));
+        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "ArServerData"), "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(copy, Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "ArServerData"), file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target);
+        }
+        Environment.SetEnvironmentVariable("AR_SERVER_DATA", copy);
+        return copy;
+    }
+
+    /// <summary>Runs the example host as its own process, as a person starts it, on this test's
+    /// persistentDataPath and server data; returns what it printed.</summary>
+    public static string RunHost(string commands)
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("dotnet")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            StandardOutputEncoding = Encoding.UTF8,
+        };
+        psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
+        using (Process p = Process.Start(psi))
+        {
+            p.StandardInput.Write(commands);
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
+    }
+
     public static string Capture(Action action)
     {
         TextWriter real = Console.Out;

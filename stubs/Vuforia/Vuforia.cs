@@ -48,7 +48,11 @@ namespace Vuforia
         {
             Status previous = status;
             status = newStatus;
-            foreach (ITrackableEventHandler h in handlers.ToArray()) h.OnTrackableStateChanged(previous, newStatus);
+            foreach (ITrackableEventHandler h in handlers.ToArray())
+            {
+                try { h.OnTrackableStateChanged(previous, newStatus); }
+                catch (Exception e) { Engine.LogException(e); }
+            }
         }
     }
 
