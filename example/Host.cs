@@ -117,6 +117,8 @@ public static class Host
         string s = "show " + path + ": " + (go.activeInHierarchy ? "shown" : "hidden") + " at " + go.transform.position;
         Text text = go.GetComponent<Text>();
         if (text != null) s += " text \"" + text.text + "\"";
+        Renderer renderer = go.GetComponent<Renderer>();
+        if (renderer != null) s += renderer.enabled ? " drawn" : " not drawn";
         Image image = go.GetComponent<Image>();
         if (image != null) s += " sprite " + ((image.overrideSprite ?? image.sprite)?.name ?? "none");
         Console.WriteLine(s);

@@ -13,8 +13,8 @@ public static class Scenes
     {
         Engine.RegisterScene("Initialize", Initialize);
         Engine.RegisterScene("LoadCreateType", () => new GameObject("LoadCreateType", typeof(LoadCreateType)));
-        Engine.RegisterScene("ARScenes", () => { });
-        Engine.RegisterScene("ARdemo", () => { });
+        Engine.RegisterScene("ARScenes", () => new GameObject("LoadMarkdateManage", typeof(LoadMarkdateManage)));
+        Engine.RegisterScene("ARdemo", ARdemo);
         Engine.RegisterScene("PenguinRoot", PenguinRoot);
         Engine.RegisterScene("kong", () => { });
     }
@@ -76,6 +76,15 @@ public static class Scenes
         loading.SlotMachineloading = Child(loading.gameObject, "SlotMachineloading").AddComponent<Image>();
         loading.beerDemoloading = Child(loading.gameObject, "beerDemoloading").AddComponent<Image>();
         loading.BwDqgloading = Child(loading.gameObject, "BwDqgloading").AddComponent<Image>();
+    }
+
+    /// <summary>The older AR scene: the AR camera with Vuforia, the dataset loader and the focus;
+    /// the other dataset loader, Vuforia_Template, ships switched off beside them.</summary>
+    private static void ARdemo()
+    {
+        GameObject camera = new GameObject("ARCamera", typeof(Camera), typeof(VuforiaBehaviour), typeof(VuforiaManager_Template), typeof(SetFocusMode), typeof(Vuforia_Template));
+        camera.tag = "MainCamera";
+        camera.GetComponent<Vuforia_Template>().enabled = false;
     }
 
     /// <summary>The UI canvas with the toast (ToolTips and its Text) off screen.</summary>

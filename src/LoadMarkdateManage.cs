@@ -19,6 +19,10 @@ public class LoadMarkdateManage : MonoBehaviour {
     }
     private void Awake()
     {
+        UserModelJson usermodel = new UserModelJson();
+        usermodel.channel = UserModel.GetInstance().getchannel();
+        usermodel.memberId = UserModel.GetInstance().getmemberId();
+        Proxy.getMarkBasicData(UrlPath.Markjson, LitJson.JsonMapper.ToJson(usermodel));
     }
     // Update is called once per frame
     void Update () {
