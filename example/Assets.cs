@@ -23,10 +23,23 @@ public static class Assets
         {
             AssetBundle.Register(model, Model(model));
         }
+        BallToss.Register();
+        Draws.Register();
+        DefendEarth.Register();
+        Videos.Register();
+        Showcase.Register();
+    }
+
+    /// <summary>Sound clips NAME[0] .. NAME[count - 1] (blank placeholders).</summary>
+    public static AudioClip[] Clips(string name, int count)
+    {
+        AudioClip[] clips = new AudioClip[count];
+        for (int i = 0; i < count; i++) clips[i] = new AudioClip { name = name + "[" + i + "]" };
+        return clips;
     }
 
     /// <summary>A bundle's model: built outside the scenes, then kept as an asset.</summary>
-    private static GameObject Model(string name)
+    public static GameObject Model(string name)
     {
         GameObject model = null;
         Engine.Build(() => model = new GameObject(name));

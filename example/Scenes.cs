@@ -45,16 +45,23 @@ public static class Scenes
         { "beerDemoModeTarget", "beervideo" }, { "newvideo", "newvideo" }, { "DM_mark", "DM_mark" },
     };
 
+    /// <summary>While PenguinRoot is built: its camera, canvas, GameManage and pictures by name,
+    /// for the games' parts of the scene.</summary>
+    public static GameObject ARCamera, UICanvas;
+    public static GameManage Game;
+    public static readonly System.Collections.Generic.Dictionary<string, GameObject> Target = new System.Collections.Generic.Dictionary<string, GameObject>();
+
     /// <summary>The AR scene: the camera, the pictures, the content chain's scripts, the Loading UI
-    /// and the toasts; stopU3d tells the native app that AR is up and takes its cameraStop.</summary>
+    /// and the toasts, and each game's part; stopU3d tells the native app that AR is up and takes
+    /// its cameraStop.</summary>
     private static void PenguinRoot()
     {
         new GameObject("stopU3d", typeof(stopU3d));
-        GameObject camera = new GameObject("ARCamera", typeof(Camera));
+        GameObject camera = ARCamera = new GameObject("ARCamera", typeof(Camera));
         camera.tag = "MainCamera";
         for (int i = 0; i < Targets.GetLength(0); i++)
         {
-            GameObject target = new GameObject(Targets[i, 0]);
+            GameObject target = Target[Targets[i, 0]] = new GameObject(Targets[i, 0]);
             target.AddComponent<ImageTargetBehaviour>().mTrackableName = Targets[i, 1];
             target.AddComponent<DefaultTrackableEventHandler>();
             if (Targets[i, 1] == "youhj" || Targets[i, 1] == "SlotMachine")
@@ -63,11 +70,24 @@ public static class Scenes
                 new GameObject("Plane", typeof(MeshRenderer), typeof(BoxCollider)).transform.SetParent(target.transform, false);
             }
         }
-        foreach (System.Type script in new[] { typeof(GameManage), typeof(LoadData), typeof(LoadAsset), typeof(LoadMarkDateList), typeof(Gameout), typeof(SetQQModes) })
+        GameManage game = Game = new GameObject("GameManage").AddComponent<GameManage>();
+        foreach (System.Type script in new[] { typeof(LoadData), typeof(LoadAsset), typeof(LoadMarkDateList), typeof(Gameout), typeof(SetQQModes) })
         {
             new GameObject(script.Name, script);
         }
-        GameObject canvas = Canvas();
+        new GameObject("AnimatorManage", typeof(AnimatorManage));
+        AudioManage audio = new GameObject("AudioManage").AddComponent<AudioManage>();
+        audio.Audio = Child(audio.gameObject, "Audio").AddComponent<AudioSource>();
+        audio.Audioeffect = Child(audio.gameObject, "Audioeffect").AddComponent<AudioSource>();
+        audio.Mp3 = Assets.Clips("Mp3", 9);
+        QQGameModesManage games = new GameObject("QQGameModesManage").AddComponent<QQGameModesManage>();
+        games.QQpos = Child(games.gameObject, "QQpos");
+        games.QQpos.transform.position = new Vector3(0, 0, 3);
+        games.SlotMachine = Child(games.gameObject, "SlotMachine").transform;
+        games.Trials = Child(games.gameObject, "Trials");
+        games.Trials.SetActive(false);
+        GameObject canvas = UICanvas = Canvas();
+        QiuqiuUI(canvas, game);
         Loading loading = Child(canvas, "Loading").AddComponent<Loading>();
         loading.loadingImage = Child(loading.gameObject, "loadingImage").AddComponent<Image>();
         loading.loadingText = Child(loading.gameObject, "loadingText").AddComponent<Text>();
@@ -76,6 +96,46 @@ public static class Scenes
         loading.SlotMachineloading = Child(loading.gameObject, "SlotMachineloading").AddComponent<Image>();
         loading.beerDemoloading = Child(loading.gameObject, "beerDemoloading").AddComponent<Image>();
         loading.BwDqgloading = Child(loading.gameObject, "BwDqgloading").AddComponent<Image>();
+        BallToss.Scene();
+        Draws.Scene();
+        DefendEarth.Scene();
+        Videos.Scene();
+        Showcase.Scene();
+    }
+
+    /// <summary>The games' UI: the names, arrows and hints of the ball toss, and the coupon panels of
+    /// the ball toss, the red packet and the slot machine, and defend the earth, with their buttons.</summary>
+    private static void QiuqiuUI(GameObject canvas, GameManage game)
+    {
+        GameObject ui = Child(canvas, "qiuqiuUI");
+        openqiuqiuUIManage manage = ui.AddComponent<openqiuqiuUIManage>();
+        foreach (string image in new[] { "xiaokName", "Arrowsup", "Arrowsdown", "Arrowsleft", "Arrowsright", "jianbian", "weicaozl" })
+        {
+            Child(ui, image).AddComponent<Image>().gameObject.SetActive(false);
+        }
+        manage.weicaozl = ui.transform.Find("weicaozl").GetComponent<Image>();
+        manage.lizi = Child(ui, "lizi");
+        manage.lizi.SetActive(false);
+        manage.cgyhj = Coupon(ui, "chenggong", "yhj", game.restartGame);
+        manage.shibaiyhj = Coupon(ui, "shibai", null, game.restartGame);
+        manage.redpackettwoCg = Coupon(ui, "redpackettwoCg", "redpackettwoCgyhj", game.restartRedpackettwo);
+        manage.redpackettwoon = Coupon(ui, "redpackettwoon", null, game.restartRedpackettwo);
+        manage.BwDqgCg = Coupon(ui, "BwDqgchenggong", "yhj", manage.BwDqgneverUI);
+        manage.BwDqgon = Coupon(ui, "BwDqgon", null, manage.BwDqgneverUI);
+    }
+
+    /// <summary>A coupon panel, hidden: its image, the texts of a won coupon, and its button.</summary>
+    private static Image Coupon(GameObject ui, string name, string texts, UnityEngine.Events.UnityAction onClick)
+    {
+        GameObject panel = Child(ui, name);
+        if (texts != null)
+        {
+            GameObject yhj = Child(panel, texts);
+            foreach (string text in new[] { "youhleix", "youhjinge", "youshuom", "y" }) Child(yhj, text).AddComponent<Text>();
+        }
+        Child(panel, "button").AddComponent<Button>().onClick.AddListener(onClick);
+        panel.SetActive(false);
+        return panel.AddComponent<Image>();
     }
 
     /// <summary>The older AR scene: the AR camera with Vuforia, the dataset loader and the focus;

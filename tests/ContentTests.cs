@@ -81,6 +81,7 @@ public class ContentTests
             foreach (KeyValuePair<string, int[]> picture in expected)
             {
                 GameManage.GetInstance().isGame = false;
+                QQGameModesManage.GetInstance().QQobj = null;
                 ModelObj.GetInstance().LoadAsset = true;
                 Isolated.Run("track " + picture.Key + " found");
                 Assert.Equal(picture.Value[pass], UserModel.GetInstance().getmarkerId());

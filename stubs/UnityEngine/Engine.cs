@@ -222,6 +222,7 @@ namespace UnityEngine
                     Call(mb, "Start", null, false);
                 }
             }
+            Physics.Step();
             foreach (MonoBehaviour mb in behaviours.ToArray()) if (Running(mb) && mb.started) Call(mb, "Update", null, false);
             AfterUpdate?.Invoke();
             foreach (Invocation inv in invokes.ToArray())

@@ -167,6 +167,14 @@ namespace UnityEngine
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
+        internal void SendTrigger(Collider other)
+        {
+            foreach (Component c in components.ToArray())
+            {
+                if (c is MonoBehaviour mb && !c.destroyed) Engine.Call(mb, "OnTriggerEnter", other, true);
+            }
+        }
+
         public static GameObject Find(string name)
         {
             if (name.Contains("/"))
