@@ -119,6 +119,7 @@ public static class Host
         if (text != null) s += " text \"" + text.text + "\"";
         Renderer renderer = go.GetComponent<Renderer>();
         if (renderer != null) s += renderer.enabled ? " drawn" : " not drawn";
+        if (renderer != null && renderer.sharedMaterial != null && renderer.sharedMaterial.HasProperty("_Color")) s += " alpha " + renderer.sharedMaterial.color.a;
         Image image = go.GetComponent<Image>();
         if (image != null) s += " sprite " + ((image.overrideSprite ?? image.sprite)?.name ?? "none");
         Console.WriteLine(s);

@@ -236,7 +236,11 @@ public class ContentTests
         foreach (string game in new[] { "redpackettwo", "SlotMachine", "BwDqg", "youhj" })
         {
             GameManage.GetInstance().TrackableName = game;
-            string output = Isolated.Capture(() => EventCenter.SendEvent(EEvent.getyouhui)) + Isolated.Run("wait 0.1");
+            string output = Isolated.Capture(() =>
+            {
+                EventCenter.SendEvent(EEvent.getyouhui);
+                Host.Command("wait 0.1");
+            });
             Assert.Contains("server: POST /ar-api/arMarker/v2/arDrawPrize", output);
         }
 

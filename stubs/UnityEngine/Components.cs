@@ -220,10 +220,10 @@ namespace UnityEngine
             Vector3 forward = camera.transform.forward;
             return new[]
             {
-                new Plane(Vector3.Cross(corner00 - pos, corner01 - pos), pos),
-                new Plane(Vector3.Cross(corner11 - pos, corner10 - pos), pos),
-                new Plane(Vector3.Cross(corner10 - pos, corner00 - pos), pos),
-                new Plane(Vector3.Cross(corner01 - pos, corner11 - pos), pos),
+                new Plane(Vector3.Cross(corner01 - pos, corner00 - pos), pos),
+                new Plane(Vector3.Cross(corner10 - pos, corner11 - pos), pos),
+                new Plane(Vector3.Cross(corner00 - pos, corner10 - pos), pos),
+                new Plane(Vector3.Cross(corner11 - pos, corner01 - pos), pos),
                 new Plane(forward, pos + forward * camera.nearClipPlane),
                 new Plane(-forward, pos + forward * camera.farClipPlane),
             };
