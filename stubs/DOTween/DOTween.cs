@@ -50,7 +50,7 @@ namespace DG.Tweening
                     continue;
                 }
                 t.elapsed += Time.deltaTime;
-                float p = t.duration <= 0 ? 1 : Mathf.Clamp01(t.elapsed / t.duration);
+                float p = t.elapsed + 1e-4f >= t.duration ? 1 : t.elapsed / t.duration;
                 t.target.localEulerAngles = t.from + (t.to - t.from) * p;
                 if (p >= 1)
                 {

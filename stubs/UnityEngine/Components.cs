@@ -240,7 +240,8 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Plays its clip when it comes on, if playOnAwake. A sound started prints one line.</summary>
+    /// <summary>Plays its clip when it comes on, if playOnAwake. A sound started prints one line.
+    /// Playing a destroyed source throws, as in Unity.</summary>
     public class AudioSource : MonoBehaviour
     {
         public AudioClip clip;
@@ -255,6 +256,7 @@ namespace UnityEngine
 
         public void Play()
         {
+            if (destroyed) throw new NullReferenceException("The object of type 'AudioSource' has been destroyed but you are still trying to access it.");
             isPlaying = true;
             Console.WriteLine("sound: " + (clip == null ? "(none)" : clip.name) + (loop ? " (loop)" : "") + " on " + name);
         }
