@@ -83,7 +83,8 @@ public static class Scenes
         QQGameModesManage games = new GameObject("QQGameModesManage").AddComponent<QQGameModesManage>();
         games.QQpos = Child(games.gameObject, "QQpos");
         games.QQpos.transform.position = new Vector3(0, 0, 3);
-        games.SlotMachine = Child(games.gameObject, "SlotMachine").transform;
+        // The slot machine stands on its picture, beside the picture's own plane.
+        games.SlotMachine = Target["SlotMachineTarget"].transform;
         games.Trials = Child(games.gameObject, "Trials");
         games.Trials.SetActive(false);
         GameObject canvas = UICanvas = Canvas();

@@ -167,9 +167,6 @@ public class DrawTests
         if (Isolated.InParent()) return;
         Isolated.Boot();
         Isolated.Run(EnterAR);
-        // The lost handler looks for the placed machine as SlotMachineTarget's second child, so
-        // the anchor is the picture itself (PenguinRoot still hangs it under QQGameModesManage).
-        QQGameModesManage.GetInstance().SlotMachine = GameObject.Find("SlotMachineTarget").transform;
         GameObject trials = QQGameModesManage.GetInstance().Trials;
 
         // Lost while Trials shows, then again while the wheels spin.
