@@ -5,7 +5,7 @@ public class ModelObj
 {
     private Transform _galleryObj;
     public List<GameObject> objList = new List<GameObject>();
-    public bool ModeState;//开关是否在橱窗 默认在橱窗
+    public bool ModeState = true;//开关是否在橱窗 默认在橱窗
     private ModelObj() { }
     private static ModelObj _instance = null;
     public static ModelObj GetInstance()

@@ -335,7 +335,7 @@ namespace UnityEngine
             foreach (AnimationEvent e in playing.events.ToArray())
             {
                 if (current != playing) return;
-                if (e.time > after && e.time <= upTo + 1e-4f) gameObject.SendMessage(e.functionName, e.parameter);
+                if (e.time > after + 1e-4f && e.time <= upTo + 1e-4f) gameObject.SendMessage(e.functionName, e.parameter);
             }
         }
 

@@ -362,7 +362,7 @@ namespace UnityEngine
             foreach (Component c in original.components)
             {
                 if (c is Transform || c.destroyed) continue;
-                Component copy = (Component)c.ShallowCopy();
+                Component copy = c is MonoBehaviour ? NewScript(c) : (Component)c.ShallowCopy();
                 copy.destroyed = false;
                 if (copy is MonoBehaviour mb) mb.awoken = mb.onEnabled = mb.started = false;
                 go.AddInternal(copy);
@@ -376,6 +376,16 @@ namespace UnityEngine
                 t.children.Add(cc.transform);
             }
             return go;
+        }
+
+        /// <summary>A script as Instantiate makes it: a new instance (its field initializers run),
+        /// then its serialized state copied: the public fields and the enabled flag.</summary>
+        private static Component NewScript(Component c)
+        {
+            MonoBehaviour copy = (MonoBehaviour)Activator.CreateInstance(c.GetType(), true);
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) if (!f.IsInitOnly) f.SetValue(copy, f.GetValue(c));
+            copy.enabled = ((MonoBehaviour)c).enabled;
+            return copy;
         }
 
         private static void Remap(Component c, Dictionary<Object, Object> map)
