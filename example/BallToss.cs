@@ -36,7 +36,7 @@ public static class BallToss
         new GameObject("GuidancePlayer", typeof(GuidancePlayer));
         Scenes.UICanvas.transform.Find("qiuqiuUI/jianbian").gameObject.AddComponent<guidanceButton>();
         // The picture lies below the character.
-        Scenes.Target["927youhjTarget"].transform.position = new Vector3(0, -1, 3);
+        Scenes.Target["927youhjTarget"].transform.position = new Vector3(0, -2, 3);
     }
 
     private static Transform Target(string name, Vector3 position)

@@ -66,10 +66,15 @@ public static class Scenes
             target.AddComponent<DefaultTrackableEventHandler>();
             if (Targets[i, 1] == "youhj" || Targets[i, 1] == "SlotMachine")
             {
-                // The picture's own plane: shown while the camera sees it.
-                new GameObject("Plane", typeof(MeshRenderer), typeof(BoxCollider)).transform.SetParent(target.transform, false);
+                // The picture's own plane: drawn and touchable only while the camera sees it.
+                GameObject plane = new GameObject("Plane", typeof(MeshRenderer), typeof(BoxCollider));
+                plane.GetComponent<MeshRenderer>().enabled = false;
+                plane.GetComponent<BoxCollider>().enabled = false;
+                plane.transform.SetParent(target.transform, false);
             }
         }
+        // The slot machine's picture lies on the table to the right, below the eye.
+        Target["SlotMachineTarget"].transform.position = new Vector3(2, -1, 3);
         GameManage game = Game = new GameObject("GameManage").AddComponent<GameManage>();
         foreach (System.Type script in new[] { typeof(LoadData), typeof(LoadAsset), typeof(LoadMarkDateList), typeof(Gameout), typeof(SetQQModes) })
         {
