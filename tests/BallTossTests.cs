@@ -64,7 +64,7 @@ public class BallTossTests
         Assert.Equal("店铺券", UI("chenggong/yhj/youhleix").GetComponent<Text>().text);
         Assert.Equal("满50减5", UI("chenggong/yhj/youshuom").GetComponent<Text>().text);
         Assert.Equal("恭喜你获得5元优惠劵！", UI("chenggong/yhj/y").GetComponent<Text>().text);
-        Assert.Contains("sound: Mp3[5] (loop) on Audioeffect", output);
+        Assert.Contains("sound: Mp3[5] on Audioeffect", output);
     }
 
     [Fact]

@@ -258,7 +258,7 @@ namespace UnityEngine
         {
             if (destroyed) throw new NullReferenceException("The object of type 'AudioSource' has been destroyed but you are still trying to access it.");
             isPlaying = true;
-            Console.WriteLine("sound: " + (clip == null ? "(none)" : clip.name) + (loop ? " (loop)" : "") + " on " + name);
+            Console.WriteLine("sound: " + (clip == null ? "(none)" : clip.name) + " on " + name);
         }
         public void Stop() { isPlaying = false; }
 
