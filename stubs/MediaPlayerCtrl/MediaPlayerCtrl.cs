@@ -1,7 +1,9 @@
 /*
  * Stand-in for MediaPlayerCtrl (the video player plug-in on a renderer): Load, Play, Pause, Stop,
- * UnLoad and OnEnd. Playing opens the file (a file:// path); a missing file plays nothing. A video
- * that plays ends after a few seconds of frames and raises OnEnd. Starts and stops print a line.
+ * UnLoad and OnEnd. Playing opens the file (a file:// path); a missing file plays nothing. Play
+ * while the same file plays goes on playing; after Pause it resumes. A video that plays (its
+ * object shown) ends after a few seconds of frames and raises OnEnd. Starts, stops and ends print
+ * a line.
  */
 using System;
 using System.IO;
@@ -16,6 +18,7 @@ public class MediaPlayerCtrl : MonoBehaviour
 
     public string m_strFileName;
     public bool m_bAutoPlay = true;
+    private string opened;
     private bool playing;
     private float position;
 
@@ -24,21 +27,26 @@ public class MediaPlayerCtrl : MonoBehaviour
         if (m_bAutoPlay && !string.IsNullOrEmpty(m_strFileName)) Play();
     }
 
+    /// <summary>Opens another file; with m_bAutoPlay it starts playing.</summary>
     public void Load(string strFileName)
     {
+        Stop();
+        opened = null;
         m_strFileName = strFileName;
-        position = 0;
         if (m_bAutoPlay) Play();
     }
 
     public void Play()
     {
         string file = m_strFileName == null ? null : m_strFileName.Replace("file://", "");
-        if (file == null || !File.Exists(file))
+        if (string.IsNullOrEmpty(file) || !File.Exists(file))
         {
-            Console.WriteLine("video: cannot open " + m_strFileName);
+            Console.WriteLine("video: cannot open " + m_strFileName + " on " + name);
             return;
         }
+        if (playing && file == opened) return;
+        if (file != opened) position = 0;
+        opened = file;
         playing = true;
         Console.WriteLine("video: play " + Path.GetFileName(file) + " on " + name);
     }
@@ -59,6 +67,7 @@ public class MediaPlayerCtrl : MonoBehaviour
     public void UnLoad()
     {
         Stop();
+        opened = null;
         m_strFileName = null;
     }
 
@@ -66,7 +75,7 @@ public class MediaPlayerCtrl : MonoBehaviour
     {
         if (!playing) return;
         position += Time.deltaTime;
-        if (position < Length) return;
+        if (position < Length - 1e-4f) return;
         playing = false;
         position = 0;
         Console.WriteLine("video: end on " + name);
