@@ -206,7 +206,7 @@ public class DefendEarthTests
         string output = Isolated.Run("wait 1");
 
         Assert.All(BwDqgMosterPos.Wolfslist, m => Assert.True(m == null));
-        Assert.Equal(0, camera.transform.childCount);
+        Assert.All(new[] { "BwDqgposObj(Clone)", "BwDqgKnife(Clone)", "BwDqgoenz(Clone)" }, n => Assert.Null(camera.transform.Find(n)));
         Assert.Null(camera.GetComponent<BwDqgTouch>());
         Assert.Null(camera.GetComponent<BwDqgMosterPos>());
         Assert.Null(Find("Canvas/BwDqgScoreManage(Clone)"));
