@@ -92,7 +92,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     /// <summary>Colliders are world-space boxes: a unit cube at the object, scaled by it.</summary>
@@ -110,7 +109,7 @@ namespace UnityEngine
                 if (Hit(ray, Box(c), out d) && d <= best)
                 {
                     best = d;
-                    hitInfo = new RaycastHit { collider = c, distance = d };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;

@@ -34,8 +34,6 @@ namespace UnityEngine
         internal static int frameCount;
         internal static bool inEndOfFrame;
 
-        public static string ActiveScene { get { return activeScene; } }
-
         internal static void Register(GameObject go)
         {
             objects.Add(go);

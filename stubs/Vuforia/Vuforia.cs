@@ -36,7 +36,6 @@ namespace Vuforia
 
         public string TrackableName { get { return mTrackableName; } }
         public Trackable Trackable { get { return trackable ?? (trackable = new ImageTarget { Name = mTrackableName }); } }
-        public Status CurrentStatus { get { return status; } }
 
         public void RegisterTrackableEventHandler(ITrackableEventHandler handler)
         {
