@@ -45,4 +45,22 @@ public static class Assets
         Engine.Build(() => model = new GameObject(name));
         return model;
     }
+
+    /// <summary>An animator's states: one clip each, by the clip's name.</summary>
+    public static RuntimeAnimatorController Controller(params AnimationClip[] clips)
+    {
+        RuntimeAnimatorController controller = new RuntimeAnimatorController();
+        foreach (AnimationClip clip in clips) controller.states[clip.name] = clip;
+        return controller;
+    }
+
+    public static AnimationClip Clip(string name, float length, params AnimationEvent[] events)
+    {
+        return new AnimationClip { name = name, length = length, events = new System.Collections.Generic.List<AnimationEvent>(events) };
+    }
+
+    public static AnimationEvent Event(float time, string functionName, object parameter = null)
+    {
+        return new AnimationEvent { time = time, functionName = functionName, parameter = parameter };
+    }
 }

@@ -2,6 +2,7 @@
  * The red packet and slot machine draws (J21, J22): their part of scene PenguinRoot and their assets.
  */
 using UnityEngine;
+using static Assets;
 
 public static class Draws
 {
@@ -75,24 +76,5 @@ public static class Draws
         part.transform.SetParent(parent.transform, false);
         part.SetActive(active);
         return part;
-    }
-
-    private static RuntimeAnimatorController Controller(params AnimationClip[] clips)
-    {
-        RuntimeAnimatorController controller = new RuntimeAnimatorController();
-        foreach (AnimationClip clip in clips) controller.states[clip.name] = clip;
-        return controller;
-    }
-
-    private static AnimationClip Clip(string name, float length, params AnimationEvent[] events)
-    {
-        AnimationClip clip = new AnimationClip { name = name, length = length };
-        clip.events.AddRange(events);
-        return clip;
-    }
-
-    private static AnimationEvent Event(float time, string functionName, object parameter = null)
-    {
-        return new AnimationEvent { time = time, functionName = functionName, parameter = parameter };
     }
 }

@@ -3,6 +3,7 @@
  */
 using System.IO;
 using UnityEngine;
+using static Assets;
 using UnityEngine.UI;
 
 public static class Showcase
@@ -179,22 +180,5 @@ public static class Showcase
         GameObject root = null;
         Engine.Build(() => root = model());
         return root;
-    }
-
-    private static RuntimeAnimatorController Controller(params AnimationClip[] clips)
-    {
-        RuntimeAnimatorController controller = new RuntimeAnimatorController();
-        foreach (AnimationClip clip in clips) controller.states[clip.name] = clip;
-        return controller;
-    }
-
-    private static AnimationClip Clip(string name, float length, params AnimationEvent[] events)
-    {
-        return new AnimationClip { name = name, length = length, events = new System.Collections.Generic.List<AnimationEvent>(events) };
-    }
-
-    private static AnimationEvent Event(float time, string method)
-    {
-        return new AnimationEvent { time = time, functionName = method };
     }
 }
