@@ -1,18 +1,13 @@
 /*
- * The red packet and slot machine draws (J21, J22): their part of scene PenguinRoot and their assets.
+ * The red packet and slot machine draws (J21, J22): their assets. In scene PenguinRoot they need no
+ * more than the shared parts: QQGameModesManage (QQpos, the SlotMachine anchor, Trials), the
+ * red-packet coupon panels of openqiuqiuUIManage, AudioManage's clips and the Loading figures.
  */
 using UnityEngine;
 using static Assets;
 
 public static class Draws
 {
-    /// <summary>Their part of scene PenguinRoot (see Scenes.PenguinRoot). The draws need no more than
-    /// the shared parts: QQGameModesManage (QQpos, the SlotMachine anchor, Trials), the red-packet
-    /// coupon panels of openqiuqiuUIManage, AudioManage's clips and the Loading figures.</summary>
-    public static void Scene()
-    {
-    }
-
     /// <summary>Their models, prefabs, sprites and clips.</summary>
     public static void Register()
     {

@@ -51,6 +51,7 @@ public static class Host
     public static void Command(string line)
     {
         string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        string path = line.Substring(w[0].Length).Trim();
         switch (w[0])
         {
             case "scene":
@@ -79,13 +80,13 @@ public static class Host
                 Input.AddKey(w[1]);
                 break;
             case "click":
-                Button button = Engine.FindAny(w[1])?.GetComponent<Button>();
-                if (button == null || !button.gameObject.activeInHierarchy) { Console.WriteLine("host: no button " + w[1]); return; }
+                Button button = Engine.FindAny(path)?.GetComponent<Button>();
+                if (button == null || !button.gameObject.activeInHierarchy) { Console.WriteLine("host: no button " + path); return; }
                 button.onClick.Invoke();
                 break;
             case "exit":
-                GameObject left = Engine.FindAny(w[1]);
-                if (left == null) { Console.WriteLine("host: no object " + w[1]); return; }
+                GameObject left = Engine.FindAny(path);
+                if (left == null) { Console.WriteLine("host: no object " + path); return; }
                 foreach (IPointerExitHandler h in left.GetComponents<IPointerExitHandler>()) h.OnPointerExit(new PointerEventData());
                 break;
             case "camera":
@@ -98,7 +99,7 @@ public static class Host
                 for (int i = (int)Math.Round(F(w[1]) / Engine.FrameTime); i > 0; i--) Engine.Frame();
                 return;
             case "show":
-                Show(w[1]);
+                Show(path);
                 return;
             default:
                 Console.WriteLine("host: unknown command " + w[0]);

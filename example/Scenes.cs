@@ -17,6 +17,7 @@ public static class Scenes
         Engine.RegisterScene("ARdemo", ARdemo);
         Engine.RegisterScene("PenguinRoot", PenguinRoot);
         Engine.RegisterScene("kong", () => { });
+        Engine.RegisterScene("saoqiang", Videos.OlderWall);
     }
 
     /// <summary>The native app's entry objects, the toast canvas and the pools kept through loads.</summary>
@@ -102,8 +103,8 @@ public static class Scenes
         loading.SlotMachineloading = Child(loading.gameObject, "SlotMachineloading").AddComponent<Image>();
         loading.beerDemoloading = Child(loading.gameObject, "beerDemoloading").AddComponent<Image>();
         loading.BwDqgloading = Child(loading.gameObject, "BwDqgloading").AddComponent<Image>();
+        loading.BwDqgloading.gameObject.SetActive(false);
         BallToss.Scene();
-        Draws.Scene();
         DefendEarth.Scene();
         Videos.Scene();
         Showcase.Scene();

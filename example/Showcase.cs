@@ -23,12 +23,9 @@ public static class Showcase
         Scenes.ARCamera.AddComponent<cameraray>();
 
         // The effects and tools that no model holds, each on an object of its own: a cube that
-        // cubeTest fades, a title fading in (_isalpha set as the scene serializes it), a
-        // transparent object, a mirrored sphere, the network label and a pulsing cart hint.
+        // cubeTest fades, a mirrored sphere, the network label and a pulsing cart hint.
         GameObject tools = new GameObject("EffectsAndTools");
         Part(tools, "Cube", Vector3.zero, typeof(TransEffect), typeof(cubeTest));
-        Part(tools, "Title", Vector3.zero, typeof(titleTransEffect)).GetComponent<titleTransEffect>()._isalpha = true;
-        Part(tools, "Trans", Vector3.zero, typeof(trans));
         GameObject sphere = Part(tools, "Sphere", Vector3.zero, typeof(MeshFilter), typeof(SphereMirror));
         sphere.GetComponent<MeshFilter>().mesh = new Mesh { name = "Sphere", uv = new[] { new Vector2(0, 0), new Vector2(0.25f, 0.5f), new Vector2(1, 1) } };
         Part(tools, "Test", Vector3.zero, typeof(Test));

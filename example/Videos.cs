@@ -1,15 +1,17 @@
 /*
- * The video scenes: video walls, beer demo, title card, DM (J24-J28): their part of scene PenguinRoot and their assets.
+ * The video scenes: video walls, beer demo, title card, DM (J24-J28): their part of scene PenguinRoot,
+ * the older wall's scene and their assets.
  */
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static class Videos
 {
     /// <summary>Their part of scene PenguinRoot (see Scenes.PenguinRoot): the managers that place
-    /// each model on its picture, the video players that a scene holds, the taps on the AR camera,
-    /// the beer demo's exit button and the older video wall.</summary>
+    /// each model on its picture, the beer demo's big video, the taps on the AR camera and the beer
+    /// demo's exit button.</summary>
     public static void Scene()
     {
         shaoqiangModeManage walls = new GameObject("shaoqiangModeManage").AddComponent<shaoqiangModeManage>();
@@ -19,7 +21,6 @@ public static class Videos
         walls.saoqiangbiaoping = Scenes.Target["927saoqiangbiaoping"].transform;
         walls.wuchangdami = Scenes.Target["wuchangdami"].transform;
         Scenes.ARCamera.AddComponent<ShaoqiangCameraray>();
-        Scenes.ARCamera.AddComponent<SaoqiangCameraray>();
 
         // The beer demo: its model's anchor on the picture, the full-size video in front of the
         // camera and the exit button on the canvas.
@@ -35,30 +36,20 @@ public static class Videos
         bigPlayer.videoPlane = Surface(big, "bigVideoPlane", new Vector3(0, 0, 1), false);
         bigPlayer.scrMedia = bigPlayer.videoPlane.AddComponent<MediaPlayerCtrl>();
 
-        // The title card: placed on the newvideo picture; its video plays on a screen of the scene.
+        // The title card and DM, placed on the newvideo and DM_mark pictures.
         new GameObject("title_effectModeManage").AddComponent<title_effectModeManage>().title_effectTrack = Scenes.Target["newvideo"].transform;
-        newvideoMedaiPlayer card = new GameObject("newvideoMedaiPlayer").AddComponent<newvideoMedaiPlayer>();
-        card.newvideo = Surface(card.gameObject, "newvideo", Vector3.zero, false);
-        card.scrMedia = card.newvideo.AddComponent<MediaPlayerCtrl>();
-
-        // DM: placed on the DM_mark picture; the player's own DM shows the video, with its particles.
         new GameObject("DMModeManage").AddComponent<DMModeManage>().DMTrack = Scenes.Target["DM_mark"].transform;
-        DMvideoMedaiPlayer dm = new GameObject("DMvideoMedaiPlayer").AddComponent<DMvideoMedaiPlayer>();
-        dm.DM = Surface(dm.gameObject, "DM", Vector3.zero, false);
-        dm.scrMedia = dm.DM.AddComponent<MediaPlayerCtrl>();
-        dm.UIElizi = Part(dm.gameObject, "UIElizi", typeof(ParticleSystem));
-        dm.UIElizi.SetActive(false);
-
-        OlderWall();
     }
 
-    /// <summary>The older video wall, kept in the scene above the pictures: its default clip shows
-    /// the wall and plays the wall video once it has been downloaded; its "button" asks for the
-    /// marketing page.</summary>
-    private static void OlderWall()
+    /// <summary>Scene saoqiang, the older video wall of another version of the app: the camera that
+    /// taps it and the wall ahead; its default clip shows the wall and plays the scene's wall video;
+    /// its "button" asks for the marketing page.</summary>
+    public static void OlderWall()
     {
+        GameObject camera = new GameObject("Camera", typeof(Camera), typeof(SaoqiangCameraray));
+        camera.tag = "MainCamera";
         GameObject root = new GameObject("saoqiangManage");
-        root.transform.position = new Vector3(0, 2, 5);
+        root.transform.position = new Vector3(0, 0, 3);
         saoqiangManage wall = root.AddComponent<saoqiangManage>();
         saoqiangMedaiPlayer player = root.AddComponent<saoqiangMedaiPlayer>();
         player.m_bFinish = true;
@@ -66,7 +57,7 @@ public static class Videos
         wall.shipinqiang = new[] { shipinqiang };
         wall.dianshiqiang = Surface(shipinqiang, "dianshiqiang", Vector3.zero, true).GetComponent<MeshRenderer>();
         player.scrMedia = Surface(shipinqiang, "saoqiangship", Vector3.zero, true).AddComponent<MediaPlayerCtrl>();
-        player.scrMedia.m_strFileName = "file://" + Application.persistentDataPath + "/shicai.mp4";
+        player.scrMedia.m_strFileName = "file://" + Path.Combine(Host.Server.DataFolder, "files", "shicai.mp4");
         player.scrMedia.m_bAutoPlay = false;
         wall.zhuan = new[] { Part(root, "zhuan") };
         wall.jueshe = new[] { Part(root, "jueshe") };
@@ -147,7 +138,7 @@ public static class Videos
     }
 
     /// <summary>Model title_effect: the card with its logo (fading), the fade-in panel pian, the
-    /// video screen moive, particles and the jueshe group.</summary>
+    /// video screen moive with the card's video player, particles and the jueshe group.</summary>
     private static GameObject TitleCard()
     {
         GameObject root = new GameObject("title_effect");
@@ -155,7 +146,10 @@ public static class Videos
         Sound(root, "title_effect");
         card.logo = Surface(root, "logo", Vector3.zero, true);
         card.logo.AddComponent<TransEffect>();
-        card.moive = Surface(root, "moive", Vector3.zero, true);
+        card.moive = Surface(root, "moive", Vector3.zero, false);
+        newvideoMedaiPlayer player = root.AddComponent<newvideoMedaiPlayer>();
+        player.newvideo = card.moive;
+        player.scrMedia = card.moive.AddComponent<MediaPlayerCtrl>();
         card.pian = Surface(root, "pian", Vector3.zero, true);
         card.lizi = Hidden(root, "lizi");
         card.qiuqiulizi = Hidden(root, "qiuqiulizi");
@@ -164,8 +158,9 @@ public static class Videos
         return root;
     }
 
-    /// <summary>Model DM_AR: the DM with its accessories and DX; its Start clip hands the DM over
-    /// to the video and takes the accessories off.</summary>
+    /// <summary>Model DM_AR: the DM with its accessories and DX, and the video player with its own
+    /// DM screen and particles; its Start clip hands the DM over to the video and takes the
+    /// accessories off.</summary>
     private static GameObject DMModel()
     {
         GameObject root = new GameObject("DM_AR");
@@ -174,6 +169,10 @@ public static class Videos
         dm.accessory = new[] { Part(root, "accessory1"), Part(root, "accessory2") };
         dm.DM = Surface(root, "DM", Vector3.zero, true);
         dm.DX = Surface(root, "DX", Vector3.zero, true);
+        DMvideoMedaiPlayer player = Part(root, "DMvideoMedaiPlayer").AddComponent<DMvideoMedaiPlayer>();
+        player.DM = Surface(player.gameObject, "DM", Vector3.zero, false);
+        player.scrMedia = player.DM.AddComponent<MediaPlayerCtrl>();
+        player.UIElizi = Hidden(player.gameObject, "UIElizi");
         Animate(root, "Awake", Clip("Awake", 1), Clip("Start", 2, 1f, "videoPlayer", 1.5f, "accessoryfalse"));
         return root;
     }

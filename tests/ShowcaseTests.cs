@@ -191,13 +191,6 @@ public class ShowcaseTests
         TransEffect cube = tools.Find("Cube").GetComponent<TransEffect>();
         Assert.True(cube._isalpha); // cubeTest
         Assert.True(cube._alpha < 0);
-        titleTransEffect title = tools.Find("Title").GetComponent<titleTransEffect>();
-        Assert.True(title._alpha > 1);
-        title._matnew();
-        Assert.Equal(new Color(1, 1, 1, 0), title.GetComponent<Renderer>().material.color);
-        Isolated.Run("wait 0.5");
-        Assert.Equal(0, title._alpha, 3);
-        Assert.Equal(new Color(1, 1, 1, 0), tools.Find("Trans").GetComponent<Renderer>().material.color);
         Assert.Equal(new[] { new Vector2(1, 0), new Vector2(0.75f, 0.5f), new Vector2(0, 1) }, tools.Find("Sphere").GetComponent<MeshFilter>().mesh.uv);
         // The Loading spinner, shown as a slow download shows it, turns once every 1.5 s.
         Loading.Instance.loadingImage.gameObject.SetActive(true);

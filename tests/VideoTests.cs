@@ -1,9 +1,10 @@
 /*
  * The video scenes (J24-J28) with their teardown when the picture is lost (J19): the video walls,
- * the older wall, the beer demo, the title card and DM, each from its found picture through the
- * model and the video that the content server sends.
+ * the beer demo, the title card and DM, each from its found picture through the model and the
+ * video that the content server sends; the older wall in its own scene.
  */
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,8 @@ public class VideoTests
     }
 
     private static bool Near(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-4f; }
+
+    private static int AndroidCalls(string output) { return output.Split('\n').Count(l => l.StartsWith("android: ")); }
 
     [Fact]
     public void J24_the_saoqiang_wall_shows_its_mural_plays_its_video_and_goes_when_the_picture_is_lost()
@@ -41,6 +44,7 @@ public class VideoTests
         output = Isolated.Run("wait 1\n" + Tap(button));
         Assert.False(wall.qiangdong.activeSelf || wall.lizil.activeSelf);
         Assert.Contains("android: goGoodsDetail(加入购物车)", output);
+        Assert.Equal(1, AndroidCalls(output));
 
         output = Isolated.Run("track saoqiang lost\nwait 0.1");
         Assert.Contains("video: stop on ship", output);
@@ -79,14 +83,11 @@ public class VideoTests
     }
 
     [Fact]
-    public void J25_the_older_wall_plays_the_downloaded_wall_video_and_its_button_asks_for_the_marketing_page()
+    public void J25_the_older_wall_in_its_scene_plays_its_video_and_its_button_asks_for_the_marketing_page()
     {
         if (Isolated.InParent()) return;
         Isolated.Boot();
-        string output = Isolated.Run(EnterAR + "wait 3");
-        Assert.Contains("video: cannot open file://" + Application.persistentDataPath + "/shicai.mp4 on saoqiangship", output);
-
-        output = Isolated.Run("track saoqiang found\nwait 1\nsend stopU3d cameraStop x\nsend gotoU3d cameraStart x\nwait 3\ncamera 0 0 -3");
+        string output = Isolated.Run("scene saoqiang\nwait 3");
 
         Assert.Contains("video: play shicai.mp4 on saoqiangship", output);
         saoqiangManage wall = saoqiangManage.GetInstance();
@@ -94,6 +95,7 @@ public class VideoTests
         Assert.False(wall.qiangdong.activeSelf || wall.leihenone.activeSelf);
         output = Isolated.Run(Tap(wall.transform.Find("button").gameObject));
         Assert.Contains("android: getMarketing(http://m.shop.example/m/html/activity/yingxiao/index.html?sectionId=74&formType=0,品质不打折 生活不掉价)", output);
+        Assert.Equal(1, AndroidCalls(output));
     }
 
     [Fact]
@@ -139,6 +141,7 @@ public class VideoTests
         string output = Isolated.Run(Tap(intro.transform.Find("button").gameObject));
 
         Assert.Contains("video: play beerVideo.mp4 on bigVideoPlane", output);
+        Assert.Equal(0, AndroidCalls(output));
         Assert.True(intro == null);
     }
 
@@ -157,7 +160,8 @@ public class VideoTests
 
         output = Isolated.Run("wait 0.9");
         GameObject screen = newvideoMedaiPlayer.GetInstance().newvideo;
-        Assert.Contains("video: play kaiping.mp4 on newvideo", output);
+        Assert.Equal(card.moive, screen);
+        Assert.Contains("video: play kaiping.mp4 on moive", output);
         Assert.False(card.pian.activeSelf);
         Assert.True(card.lizi.activeSelf && screen.activeSelf);
         Assert.True(Near(new Vector3(1, 0.8f, 1), card.moive.transform.localScale));
@@ -170,17 +174,19 @@ public class VideoTests
         Assert.False(card.logo.activeSelf);
 
         output = Isolated.Run("track newvideo lost");
-        Assert.Contains("video: stop on newvideo", output);
+        Assert.Contains("video: stop on moive", output);
         Assert.False(card.gameObject.activeSelf || screen.activeSelf || GameManage.GetInstance().isGame);
         Assert.True(card.logo.activeSelf && card.pian.activeSelf);
-        Assert.False(card.jueshe[0].activeSelf || card.moive.activeSelf);
+        Assert.False(card.jueshe[0].activeSelf);
+        Assert.Equal(new Color(1, 1, 1, 0), card.pian.GetComponent<Renderer>().material.color); // pianopen(false)
 
-        // Found again, the same card plays again; lost once its video is over, the screen stays.
-        output = Isolated.Run("track newvideo found\nwait 5\ntrack newvideo lost");
+        // Found again, the same card plays again on its screen; lost once its video is over, nothing stays.
+        output = Isolated.Run("track newvideo found\nwait 1.5");
         Assert.Contains("sound: title_effect on title_effect(Clone)", output);
-        Assert.Contains("video: end on newvideo", output);
-        Assert.DoesNotContain("video: stop", output);
-        Assert.True(screen.activeSelf);
+        Assert.True(screen.activeInHierarchy);
+        output = Isolated.Run("wait 3.5\ntrack newvideo lost");
+        Assert.Contains("video: end on moive", output);
+        Assert.False(screen.activeInHierarchy || card.gameObject.activeInHierarchy);
     }
 
     [Fact]
@@ -197,6 +203,7 @@ public class VideoTests
         Assert.True(Near(new Vector3(0.165f, 0.165f, 0.165f), model.transform.localScale));
         Assert.Contains("sound: DM_AR on DM_AR(Clone)", output);
         Assert.Contains("video: play DM_mark.mp4 on DM", output);
+        Assert.Equal(model.transform, player.transform.parent);
         Assert.True(player.UIElizi.activeSelf && player.DM.activeSelf && model.accessory[0].activeSelf);
         Assert.False(model.DM.activeSelf || model.DX.activeSelf);
 
@@ -205,7 +212,7 @@ public class VideoTests
 
         output = Isolated.Run("track DM_mark lost\nwait 0.1");
         Assert.Contains("video: stop on DM", output);
-        Assert.True(model == null);
+        Assert.True(model == null && player == null);
         Assert.False(GameManage.GetInstance().isGame);
     }
 }
