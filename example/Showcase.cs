@@ -82,6 +82,8 @@ public static class Showcase
             string photo = "photo_00" + i;
             manage.animator.runtimeAnimatorController.states[photo + "go"] = Clip(photo + "go", 0.5f);
             manage.animator.runtimeAnimatorController.states[photo + "back"] = Clip(photo + "back", 0.5f);
+            // From one enlarged photo to another: back, then the other's go.
+            for (int j = 1; j <= 8; j++) manage.animator.runtimeAnimatorController.transitions.Add((photo + "back", photo + "_photo_00" + j, "photo_00" + j + "go"));
         }
 
         manage.moive = Part(root, "moive", new Vector3(0, 1, 0.5f));

@@ -102,7 +102,7 @@ public class QQGameModesManage : MonoBehaviour {
                     QQobj.transform.localPosition = new Vector3(-0.013f, 0.602f, -0.158f);
                     QQobj.transform.localEulerAngles = new Vector3(-90f, 180f, 0);
                     QQobj.gameObject.SetActive(true);
-                    StartCoroutine(QQobj.gameObject.GetComponent<SlotMachineManage>().TrueGame());
+                    QQobj.gameObject.GetComponent<SlotMachineManage>().StartCoroutine(QQobj.gameObject.GetComponent<SlotMachineManage>().TrueGame());
                     GameManage.GetInstance().isGame = true;
 
                
@@ -116,7 +116,7 @@ public class QQGameModesManage : MonoBehaviour {
                 QQobj.transform.localPosition = new Vector3(-0.013f, 0.602f, -0.158f);
                 QQobj.transform.localEulerAngles = new Vector3(-90f, 180f, 0);
                 QQobj.gameObject.SetActive(true);
-                StartCoroutine(QQobj.gameObject.GetComponent<SlotMachineManage>().FalseGame());
+                QQobj.gameObject.GetComponent<SlotMachineManage>().StartCoroutine(QQobj.gameObject.GetComponent<SlotMachineManage>().FalseGame());
                 GameManage.GetInstance().isGame = true;
 
                 

@@ -139,12 +139,10 @@ public class BallTossTests
             new[] { "DQzhima", "UI/zhima", "UI/chenggongzhima" },
         })
         {
-            Isolated.Run("click Canvas/qiuqiuUI/chenggong/button");
-            Assert.False(UI("chenggong").activeSelf);
-            Assert.False(GameManage.GetInstance().isGame);
             File.WriteAllText(assets, File.ReadAllText(assets).Replace("\"101\": \"" + ModelObj.GetInstance().getGalleryObj().name + "\"", "\"101\": \"" + c[0] + "\""));
-
-            Isolated.Run("track youhj found\nwait 0.5");
+            // The button restarts the tracker: youhj, still in view, is found anew with no second track.
+            Isolated.Run("click Canvas/qiuqiuUI/chenggong/button\nwait 0.5");
+            Assert.False(UI("chenggong").activeSelf);
             Assert.Equal(c[1], UI("xiaokName").GetComponent<Image>().overrideSprite.name);
             Assert.True(Engine.FindAny(c[0] + "(Clone)").activeSelf);
             Isolated.Run(SwipeUp + "wait 4");

@@ -74,13 +74,10 @@ public class DrawTests
         Assert.Contains("youshuom: shown at (0.0, 0.0, 0.0) text \"满50减5\"", output);
         Assert.False(UI("redpackettwoon").activeSelf);
 
-        Isolated.Run("click Canvas/qiuqiuUI/redpackettwoCg/button");
+        // The button restarts the tracker: the picture still in view is found anew, with no second track.
+        output = Isolated.Run("click Canvas/qiuqiuUI/redpackettwoCg/button\nwait 0.2");
         Assert.False(UI("redpackettwoCg").activeSelf);
         Assert.False(UI("redpackettwoCg/redpackettwoCgyhj/youhleix").activeSelf);
-        Assert.False(GameManage.GetInstance().isGame);
-        Assert.Null(QQGameModesManage.GetInstance().QQobj);
-
-        output = Isolated.Run("track redpackettwo lost\ntrack redpackettwo found\nwait 0.2");
         Assert.Contains("server: POST /ar-api/arMarker/v2/arDrawPrize", output);
         Assert.NotNull(QQGameModesManage.GetInstance().QQobj);
     }
@@ -138,7 +135,7 @@ public class DrawTests
         Isolated.Run("wait 3");
         Assert.True(UI("redpackettwoon").activeSelf);
         Assert.False(UI("redpackettwoCg").activeSelf);
-        Isolated.Run("click Canvas/qiuqiuUI/redpackettwoon/button\ntrack redpackettwo lost");
+        Isolated.Run("track redpackettwo lost\nclick Canvas/qiuqiuUI/redpackettwoon/button");
         Assert.False(UI("redpackettwoon").activeSelf);
 
         HashSet<int> layouts = new HashSet<int>();
@@ -157,7 +154,7 @@ public class DrawTests
 
             Isolated.Run("wait 2");
             Assert.True(UI("redpackettwoon").activeSelf);
-            Isolated.Run("click Canvas/qiuqiuUI/redpackettwoon/button\ntrack SlotMachine lost");
+            Isolated.Run("track SlotMachine lost\nclick Canvas/qiuqiuUI/redpackettwoon/button");
         }
     }
 
@@ -183,6 +180,7 @@ public class DrawTests
             Assert.True(machine == null);
             Assert.False(GameManage.GetInstance().isGame);
             Assert.DoesNotContain("sound:", output);
+            Assert.DoesNotContain("exception:", output); // the draw ends with its machine
             Assert.False(UI("redpackettwoCg").activeSelf);
         }
     }

@@ -132,8 +132,10 @@ public class ShowcaseTests
         Assert.Equal("photo_001back", State(b01));
         Assert.True(Bool(b01, "photo_001_photo_002"));
         Assert.Equal("photo_002", ray.curBig);
+        Isolated.Run("wait 0.6");
+        Assert.Equal("photo_002go", State(b01)); // the controller's transition on photo_001_photo_002
 
-        Isolated.Run(Tap(b01, "photo_plane/exit"));
+        Isolated.Run("wait 0.6\n" + Tap(b01, "photo_plane/exit"));
         Assert.Equal("photo_002back", State(b01));
         Isolated.Run("wait 0.8");
         Assert.Equal("exit", State(b01));

@@ -99,7 +99,7 @@ public class VideoTests
     }
 
     [Fact]
-    public void J26_the_beer_intro_runs_into_the_big_video_whose_exit_clears_the_game()
+    public void J26_the_beer_intro_runs_into_the_big_video_whose_exit_shows_the_intro_again()
     {
         if (Isolated.InParent()) return;
         Isolated.Boot();
@@ -121,10 +121,12 @@ public class VideoTests
         Assert.True(intro == null);
         Assert.True(big.videoPlane.activeSelf && beerDemManage.GetInstance().beerDemoModeexit.gameObject.activeSelf);
 
-        output = Isolated.Run("click Canvas/beerDemoModeexit");
+        // The exit restarts the tracker: the picture, still in view, shows the intro again.
+        output = Isolated.Run("click Canvas/beerDemoModeexit\nwait 0.5");
         Assert.Contains("video: stop on bigVideoPlane", output);
+        Assert.Contains("sound: beerDemoMode on beerDemoMode(Clone)", output);
         Assert.False(big.videoPlane.activeSelf || beerDemManage.GetInstance().beerDemoModeexit.gameObject.activeSelf);
-        Assert.False(GameManage.GetInstance().isGame);
+        Assert.True(beerDemoModeMangae.GetInstance().LHJ_ChuChangParticles.activeSelf);
     }
 
     [Fact]

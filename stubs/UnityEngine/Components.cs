@@ -288,6 +288,8 @@ namespace UnityEngine
     {
         public string defaultState;
         public Dictionary<string, AnimationClip> states = new Dictionary<string, AnimationClip>();
+        /// <summary>Taken when the from-state's clip has ended and its bool is true.</summary>
+        public List<(string from, string condition, string to)> transitions = new List<(string from, string condition, string to)>();
     }
 
     public struct AnimatorStateInfo
@@ -296,11 +298,13 @@ namespace UnityEngine
     }
 
     /// <summary>Plays its default state when it comes on; Play starts a state's clip, whose events
-    /// reach the object by SendMessage as the clip passes them.</summary>
+    /// reach the object by SendMessage as the clip passes them; at the clip's end a transition
+    /// from its state whose bool is set plays the next state.</summary>
     public class Animator : MonoBehaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
         private AnimationClip current;
+        private string state;
         private float time;
         private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
@@ -318,6 +322,7 @@ namespace UnityEngine
                 return;
             }
             current = clip;
+            state = stateName;
             time = 0;
             Fire(-1, 0);
         }
@@ -328,6 +333,12 @@ namespace UnityEngine
             float before = time;
             time += Time.deltaTime;
             Fire(before, time);
+            if (time < current.length) return;
+            foreach (var t in runtimeAnimatorController.transitions)
+            {
+                bool on;
+                if (t.from == state && bools.TryGetValue(t.condition, out on) && on) { Play(t.to); return; }
+            }
         }
 
         private void Fire(float after, float upTo)

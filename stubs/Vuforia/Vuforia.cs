@@ -1,8 +1,9 @@
 /*
  * Stand-in for the Vuforia AR camera SDK. The camera is the host: its `track NAME found|lost`
- * sets the status of the trackables named NAME, which tells their handlers. Datasets are the
- * dataset XML files: Load reads their ImageTarget names, and activating a dataset makes one
- * GameObject with an ImageTargetBehaviour per target. Camera calls print one line each.
+ * sets the status of the trackables named NAME, which tells their handlers; the tracker's Stop
+ * loses the tracked ones and its Start finds them again. Datasets are the dataset XML files: Load
+ * reads their ImageTarget names, and activating a dataset makes one GameObject with an
+ * ImageTargetBehaviour per target. Camera calls print one line each.
  */
 using System;
 using System.Collections.Generic;
@@ -31,7 +32,7 @@ namespace Vuforia
 
         public string mTrackableName;
         private readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
-        private Status status = Status.NO_POSE;
+        internal Status status = Status.NO_POSE;
         internal Trackable trackable;
 
         public string TrackableName { get { return mTrackableName; } }
@@ -115,8 +116,25 @@ namespace Vuforia
 
     public class Tracker
     {
-        public bool Start() { return true; }
-        public void Stop() { }
+        private readonly List<TrackableBehaviour> stopped = new List<TrackableBehaviour>();
+
+        /// <summary>Tracks again: the pictures that were tracked when it stopped are found anew.</summary>
+        public bool Start()
+        {
+            foreach (TrackableBehaviour b in stopped) if (b) b.SetStatus(TrackableBehaviour.Status.TRACKED);
+            stopped.Clear();
+            return true;
+        }
+
+        /// <summary>Stops tracking: each picture being tracked is lost, and remembered.</summary>
+        public void Stop()
+        {
+            foreach (TrackableBehaviour b in UnityEngine.Object.FindObjectsOfType<TrackableBehaviour>().Where(t => t.status != TrackableBehaviour.Status.NO_POSE))
+            {
+                stopped.Add(b);
+                b.SetStatus(TrackableBehaviour.Status.NO_POSE);
+            }
+        }
     }
 
     public class ObjectTracker : Tracker
