@@ -334,7 +334,7 @@ namespace UnityEngine
             time += Time.deltaTime;
             Fire(before, time);
             if (time < current.length) return;
-            foreach (var t in runtimeAnimatorController.transitions)
+            foreach ((string from, string condition, string to) t in runtimeAnimatorController.transitions)
             {
                 bool on;
                 if (t.from == state && bools.TryGetValue(t.condition, out on) && on) { Play(t.to); return; }
