@@ -43,14 +43,20 @@ public class GenerateJson : MonoBehaviour
                     }
 
                 }
-                jsonData.Add(i.name, child);
+                if (!jsonData.ContainsKey(i.name))
+                {
+                    jsonData.Add(i.name, child);
+                }
             }//没有子物体
             else
             {           
                 Dictionary<string, object> cd = new Dictionary<string, object>();
                 AddDictionary(ref cd, i);
 
-                jsonData.Add(i.name, cd);
+                if (!jsonData.ContainsKey(i.name))
+                {
+                    jsonData.Add(i.name, cd);
+                }
             }
         }
         print(JsonSerialize(jsonData));

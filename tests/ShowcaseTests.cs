@@ -237,6 +237,15 @@ public class ShowcaseTests
         Assert.Equal("(0.0, 0.0, 0.0, 1.0)", player["Rotation"]);
         Assert.Equal("721heibanmian", player["_MainTex"]);
         Assert.True(File.Exists(Path.Combine(work, "D:\\json", "hezi.json")));
+
+        // Children of one name, or named like a key of the root's own, keep the first.
+        GameObject shelf = new GameObject("shelf");
+        foreach (string name in new[] { "box", "box", "Name" }) new GameObject(name).transform.SetParent(shelf.transform, false);
+        shelf.AddComponent<GenerateJson>().g.Add(shelf.transform);
+        Assert.DoesNotContain("exception:", Isolated.Run("wait 0.1"));
+        var json = (Dictionary<string, object>)MiniJSON.Json.Deserialize(File.ReadAllText(Path.Combine(work, "D:\\json", "shelf.json")));
+        Assert.Equal("shelf", json["Name"]);
+        Assert.Equal("box", ((Dictionary<string, object>)json["box"])["Name"]);
         Directory.Delete(work, true);
     }
 
