@@ -10,7 +10,7 @@ public class guidanceUI : MonoBehaviour
     public Image HeZi;
     public float durantion = 0.5f;
     public Color colostaat = new Color(00 / 255.0f, 00 / 255.0f, 00 / 255.0f, 00 / 255.0f);
-    public Color UP = new Color(255f, 255f, 255f, 255f);
+    public Color UP = new Color(255 / 255.0f, 255 / 255.0f, 255 / 255.0f, 255 / 255.0f);
  
     void Start()
     {

@@ -206,8 +206,8 @@ public class ShowcaseTests
             Engine.Frame();
             pulse.Add(guide.color.a);
         }
-        Assert.InRange(pulse.Min(), 0, 1);
-        Assert.InRange(pulse.Max(), 254, 255);
+        Assert.InRange(pulse.Min(), 0, 0.1f);
+        Assert.InRange(pulse.Max(), 0.9f, 1);
 
         Application.internetReachability = NetworkReachability.NotReachable;
         Assert.Contains("label: duan wang", Isolated.Run("scene PenguinRoot\nwait 0.1"));
