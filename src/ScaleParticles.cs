@@ -31,13 +31,13 @@ public class ScaleParticles : MonoBehaviour
         ParticleSystem[] particleSystems = gameObject.GetComponentsInChildren<ParticleSystem>();
         foreach (ParticleSystem pSys in particleSystems)
         {
-            pSys.startSize = initialSizes[count++] * gameObject.transform.localScale.magnitude;
+            pSys.startSize = initialSizes[count++] * ScaleSize;
  
             ParticleSystemRenderer pRenderer = pSys.GetComponent<ParticleSystemRenderer>();
             if (pRenderer)
             {
-                pRenderer.lengthScale = initialSizes[count++] * gameObject.transform.localScale.magnitude;
-                pRenderer.velocityScale = initialSizes[count++] * gameObject.transform.localScale.magnitude;
+                pRenderer.lengthScale = initialSizes[count++] * ScaleSize;
+                pRenderer.velocityScale = initialSizes[count++] * ScaleSize;
 
              }
         }

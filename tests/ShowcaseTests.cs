@@ -74,12 +74,13 @@ public class ShowcaseTests
         Assert.Single(Regex.Matches(output, "video: play 721_B01.mp4 on player"));
         Assert.True(manage.moive.activeSelf);
         Assert.False(manage.UIE.activeSelf);
-        // ScaleParticles on the particles that the video brings: scale 2, sizes by its length.
+        // ScaleParticles on the particles that the video brings: scale 2, sizes twice theirs.
         Assert.Equal(new Vector3(2, 2, 2), manage.lizi.transform.localScale);
         ParticleSystem[] particles = manage.lizi.GetComponentsInChildren<ParticleSystem>();
-        Assert.Equal(0.5f * (float)System.Math.Sqrt(12), particles[0].startSize, 4);
-        Assert.Equal((float)System.Math.Sqrt(12), particles[1].startSize, 4);
-        Assert.Equal(2 * (float)System.Math.Sqrt(12), particles[1].GetComponent<ParticleSystemRenderer>().lengthScale, 4);
+        Assert.Equal(1, particles[0].startSize, 4);
+        Assert.Equal(2, particles[1].startSize, 4);
+        Assert.Equal(4, particles[1].GetComponent<ParticleSystemRenderer>().lengthScale, 4);
+        Assert.Equal(1, particles[1].GetComponent<ParticleSystemRenderer>().velocityScale, 4);
 
         GameManage.GetInstance().isGame = false; // as a game's restart leaves it
         output = Isolated.Run("track youhj lost\ntrack youhj found\nwait 0.5");
