@@ -340,7 +340,6 @@ public class SlotMachineManage : MonoBehaviour
     }
     public void stopIEnumerator()
     {
-        StopCoroutine("TurntableGOTO");
-        StopCoroutine("FalseGame");
+        StopAllCoroutines();
     }
 }

@@ -159,6 +159,22 @@ public class DrawTests
     }
 
     [Fact]
+    public void J22_stopIEnumerator_stops_the_draw_and_the_wheels_not_yet_started()
+    {
+        if (Isolated.InParent()) return;
+        Isolated.Boot();
+        Isolated.Run(EnterAR + "track SlotMachine found\nwait 4.5");
+        SlotMachineManage machine = SlotMachineManage.GetInstance();
+
+        machine.stopIEnumerator(); // as the lost handler does before it removes the machine
+        string output = Isolated.Run("wait 8");
+
+        Assert.DoesNotContain("SlotMachineMp3[1]", output); // lun3 waited 1.5 s and never starts
+        Assert.DoesNotContain("SlotMachineMp3[3]", output);
+        Assert.All(machine.person, p => Assert.False(p.activeSelf));
+    }
+
+    [Fact]
     public void J22_the_picture_lost_during_the_draw_stops_it_and_removes_the_machine()
     {
         if (Isolated.InParent()) return;

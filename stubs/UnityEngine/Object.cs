@@ -240,10 +240,10 @@ namespace UnityEngine
             return co;
         }
 
-        /// <summary>Stops this behaviour's coroutines made by the iterator method of that name.</summary>
-        public void StopCoroutine(string methodName)
+        /// <summary>Stops all of this behaviour's coroutines.</summary>
+        public void StopAllCoroutines()
         {
-            foreach (Coroutine co in Engine.coroutines.Where(c => c.owner == this && c.methodName == methodName)) co.done = true;
+            foreach (Coroutine co in Engine.coroutines.Where(c => c.owner == this)) co.done = true;
         }
 
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, -1)); }

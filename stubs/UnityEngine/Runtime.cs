@@ -17,7 +17,6 @@ namespace UnityEngine
     public class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly string methodName;
         private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         private object waitingFor;
         private int resumeFrame;
@@ -27,8 +26,6 @@ namespace UnityEngine
         {
             this.owner = owner;
             stack.Push(routine);
-            string n = routine.GetType().Name;
-            methodName = n.StartsWith("<") ? n.Substring(1, n.IndexOf('>') - 1) : n;
         }
 
         internal bool Ready()
