@@ -88,18 +88,18 @@ public class BwDqgTouch : MonoBehaviour
             Destroy(ObjAi.transform.parent.gameObject);
 
 
-            StartCoroutine(DestroyObjAi(0.05f));
+            StartCoroutine(DestroyObjAi(0.05f, lziiweiz));
 
         }
 
     }
-    IEnumerator DestroyObjAi(float t)
+    IEnumerator DestroyObjAi(float t, Vector3 pos)
     {
         yield return new WaitForSeconds(t);
         GameObject obj = (GameObject)Resources.Load("BwDqg/Particle/energy");
 
         GameObject Wolfs = Instantiate(obj) as GameObject;
-        Wolfs.transform.position = lziiweiz;
+        Wolfs.transform.position = pos;
     }
     #endregion
 
