@@ -153,9 +153,9 @@ public class DownLoadCenter : MonoBehaviour
                 if (VersionModel.GetInstance().OldVersion.ContainsKey(_name) && VersionModel.GetInstance().NewVersion[_name] + "" == VersionModel.GetInstance().OldVersion[_name] + "")
                 {
                     Log.trace("读取本地模型");
-                    // The local file path uses the full name. LoadAssetFromWWW saves under the id
-                    // when one is given, so the two paths agree only when id is null.
-                    StartCoroutine(LoadAssetFromLocal("file:///" + Application.persistentDataPath + "/" + name, type, name, id, isUnloadNow));
+                    // The local file path uses the id when one is given, else the full name, as
+                    // LoadAssetFromWWW saves it.
+                    StartCoroutine(LoadAssetFromLocal("file:///" + Application.persistentDataPath + "/" + (id != null ? id : name), type, name, id, isUnloadNow));
                 }
                 else
                 {
@@ -232,7 +232,7 @@ public class DownLoadCenter : MonoBehaviour
                 if (VersionModel.GetInstance().OldVersion.ContainsKey(_name) && VersionModel.GetInstance().NewVersion[_name] + "" == VersionModel.GetInstance().OldVersion[_name] + "")
                 {
                     Log.trace("读取本地模型");
-                    StartCoroutine(LoadAssetFromLocal("file:///" + Application.persistentDataPath + "/" + name, type, name, id, isUnloadNow));
+                    StartCoroutine(LoadAssetFromLocal("file:///" + Application.persistentDataPath + "/" + (id != null ? id : name), type, name, id, isUnloadNow));
                 }
                 else
                 {
@@ -269,7 +269,7 @@ public class DownLoadCenter : MonoBehaviour
                 if (VersionModel.GetInstance().OldVersion.ContainsKey(_name) && VersionModel.GetInstance().NewVersion[_name] + "" == VersionModel.GetInstance().OldVersion[_name] + "")
                 {
                     Log.trace("读取本地模型");
-                    StartCoroutine(LoadAssetFromLocal("file:///" + Application.persistentDataPath + "/" + name, type, name, id, isUnloadNow));
+                    StartCoroutine(LoadAssetFromLocal("file:///" + Application.persistentDataPath + "/" + (id != null ? id : name), type, name, id, isUnloadNow));
                 }
                 else
                 {
@@ -459,7 +459,7 @@ public class DownLoadCenter : MonoBehaviour
                     byte[] assetbyte = w.bytes;
                     int length = assetbyte.Length;
                     // The texture is saved under the id, or under the name with its extension
-                    // kept, at the path LoadAssetFromLocal reads when id is null.
+                    // kept, at the path LoadAsset later reads it from.
                     CreateFile(Application.persistentDataPath + "/" + _name, assetbyte, length);
                     _name = _name.Split('.')[0];
                 

@@ -162,6 +162,22 @@ public class ContentTests
         down.ClearBundleCache();
         Assert.Null(down.getLoadedBundle("redpackettwo.assetbundle"));
         Assert.True(bundle == null);
+
+        // Loaded with an id: saved under the id, and read back from there once the version matches.
+        loaded.Clear();
+        File.WriteAllText(Path.Combine(data, "files", "card.jpg"), "jpg");
+        File.WriteAllText(Path.Combine(data, "files", "tune.mp3"), "mp3");
+        foreach (string[] load in new[] { new[] { "card.jpg", "texture", "card7" }, new[] { "tune.mp3", "audio", "tune7" }, new[] { "SlotMachine.assetbundle", "assetbundle", "slot7" } })
+        {
+            VersionModel.GetInstance().NewVersion[load[2]] = "1";
+            for (int i = 0; i < 2; i++)
+            {
+                down.LoadAsset("http://ar.service.example/files/", load[0], load[1], load[2]);
+                Isolated.Run("wait 0.1");
+                down.ClearBundleCache();
+            }
+        }
+        Assert.Equal(new[] { "texture:card", "texture:card7", "audio:tune", "audio:tune7", "assetbundle:SlotMachine", "assetbundle:SlotMachine" }, loaded);
     }
 
     [Fact]
