@@ -132,7 +132,7 @@ public class LoadAsset : MonoBehaviour {
                 }
             }
         }
-        if (AssetUrlModel.GetInstance().getmaterialName() == "shaoqiang" )
+        else if (AssetUrlModel.GetInstance().getmaterialName() == "shaoqiang" )
         {
             Loading.Instance.loadvide = 0.5f;
             Loading.Instance.LoadProgress = 0.2f;

@@ -134,6 +134,10 @@ public class ContentTests
         Assert.Contains("android: getGoodsId(27298)", output);
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "wuchangdami.mp4")));
         Assert.Equal(new[] { "shaoqiang/wuchangdami" }, assets);
+
+        assets.Clear();
+        Isolated.Run("track wuchangdami lost\nwait 0.5\ntrack beervideo found\nwait 1");
+        Assert.Equal(new[] { "beerDemoMode/beerVideo" }, assets);
     }
 
     [Fact]
