@@ -70,7 +70,7 @@ public class LoadAsset : MonoBehaviour {
         string BundleName = names[names.Length - 1].ToString().Split(',')[0];//获取模型Name   
 
         _down.CallBack = creatModel;
-        _down.LoadAsset(downUrl.Substring(0,downUrl.IndexOf(BundleName)), BundleName, "assetbundle", null,true);
+        _down.LoadAsset(downUrl.Substring(0,downUrl.LastIndexOf(BundleName)), BundleName, "assetbundle", null,true);
       
     }
 
@@ -82,7 +82,7 @@ public class LoadAsset : MonoBehaviour {
         string BundleName = names[names.Length - 1].ToString().Split(',')[0];//获取模型Name   
 
         _down.CallBack = creatvideo;
-        _down.LoadAsset(downUrl.Substring(0,downUrl.IndexOf(BundleName)), BundleName, "mp4", null, true);
+        _down.LoadAsset(downUrl.Substring(0,downUrl.LastIndexOf(BundleName)), BundleName, "mp4", null, true);
     }
 
     /*
