@@ -52,6 +52,10 @@ public class LoadMarkDateList : MonoBehaviour
 
             }
             markerId.Sort();
+            if (markerId.Count == 0)
+            {
+                return;
+            }
             CountMarkerId = markerId[markerId.Count - 1];
             Debug.Log(CountMarkerId);
 

@@ -17,6 +17,7 @@ public class ContentTests
     public void J9_entering_AR_loads_the_marker_ids_that_the_next_found_picture_uses()
     {
         if (Isolated.InParent()) return;
+        string data = Isolated.ServerData();
         Isolated.Boot();
 
         string output = Isolated.Run(EnterAR + "track youhj found");
@@ -25,6 +26,11 @@ public class ContentTests
         Assert.Contains("server: GET /files/BwDqg.txt", output);
         Assert.Equal(117, MarkIDTxtdate.GetInstance().GetBwDqg());
         Assert.Equal(101, UserModel.GetInstance().getmarkerId());
+
+        File.WriteAllText(Path.Combine(data, "markers.json"), "{\"_data\": []}");
+        output = Isolated.Run("send stopU3d cameraStop x\n" + EnterAR + "track youhj found");
+        Assert.DoesNotContain("exception:", output);
+        Assert.Contains("server: POST /ar-api/arMarker/v2/getMarkerAndTemplateAndMaterialInfo", output);
     }
 
     [Fact]
