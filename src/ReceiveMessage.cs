@@ -49,7 +49,7 @@ public class ReceiveMessage : MonoBehaviour
                 UrlPath.Markjson = "http://203.0.113.10/ar-api/arMarker/v2/getMarkerList";
                 UrlPath.AssetDat = "http://203.0.113.10/ar-api/arMarker/v2/getMarkerAndTemplateAndMaterialInfo";
                 UrlPath.arDrawPrize = "http://203.0.113.10/ar-api/arMarker/v2/arDrawPrize";
-                UrlPath.UpdateVersion = "http://203.0.113.10/ar-api/arMarker/getVersion";
+                UrlPath.UpdateVersion = "http://203.0.113.10/ar-api/arMarker/v2/getVersion";
                 UrlPath.isenvironment = "test";
             }
         }

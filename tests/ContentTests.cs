@@ -41,7 +41,7 @@ public class ContentTests
 
         string output = Isolated.Run(EnterAR);
 
-        Assert.Contains("server: POST /ar-api/arMarker/getVersion", output);
+        Assert.Contains("server: POST /ar-api/arMarker/v2/getVersion", output);
         Assert.Contains("log: 1.0.3", output);
     }
 

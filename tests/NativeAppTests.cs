@@ -126,7 +126,7 @@ public class NativeAppTests
         Assert.Equal(7, UserModel.GetInstance().getShopId());
         Assert.Contains("exception: FormatException", output);
         Assert.Equal("test", UrlPath.isenvironment);
-        Assert.Equal("http://203.0.113.10/ar-api/arMarker/getVersion", UrlPath.UpdateVersion);
+        Assert.Equal("http://203.0.113.10/ar-api/arMarker/v2/getVersion", UrlPath.UpdateVersion);
 
         Isolated.Run("send ReceiveMessage Getenvironment staging");
         Assert.Equal("test", UrlPath.isenvironment);
