@@ -41,7 +41,17 @@ public class GameUtil
     /// <returns></returns>
     public static Dictionary<string, string> JsonStringDics(string Str)
     {
-        return Json.Deserialize(Str) as Dictionary<string, string>;
+        Dictionary<string, object> dic = JsonDeserializeDics(Str);
+        if (dic == null)
+        {
+            return null;
+        }
+        Dictionary<string, string> dics = new Dictionary<string, string>();
+        foreach (KeyValuePair<string, object> item in dic)
+        {
+            dics.Add(item.Key, item.Value + "");
+        }
+        return dics;
     }
 
     /// <summary>

@@ -260,6 +260,7 @@ public class ShowcaseTests
         Assert.Equal("abc\ndef\ng", GameUtil.changeLine("abcdefg", 3));
         Assert.Equal("abc\ndef", GameUtil.changeLine("abcdef", 3));
         Assert.Equal("ab", GameUtil.changeLine("ab", 3));
+        Assert.Equal("7", GameUtil.JsonStringDics("{\"shopId\":7,\"name\":\"hezi\"}")["shopId"]);
         Assert.True(GameUtil.isEmpty(null) && GameUtil.isEmpty("") && GameUtil.isEmpty(0) && GameUtil.isEmpty(-1));
         Assert.False(GameUtil.isEmpty("0") || GameUtil.isEmpty(2));
     }
