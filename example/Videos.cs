@@ -52,7 +52,6 @@ public static class Videos
         root.transform.position = new Vector3(0, 0, 3);
         saoqiangManage wall = root.AddComponent<saoqiangManage>();
         saoqiangMedaiPlayer player = root.AddComponent<saoqiangMedaiPlayer>();
-        player.m_bFinish = true;
         GameObject shipinqiang = Part(root, "shipinqiang");
         wall.shipinqiang = new[] { shipinqiang };
         wall.dianshiqiang = Surface(shipinqiang, "dianshiqiang", Vector3.zero, true).GetComponent<MeshRenderer>();

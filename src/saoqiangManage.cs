@@ -75,7 +75,7 @@ public class saoqiangManage : MonoBehaviour {
 
         isgameobj(true, null, shipinqiang);
         qiangdong.gameObject.SetActive(true);
-        if (saoqiangMedaiPlayer.GetInstance().m_bFinish == true)
+        if (saoqiangMedaiPlayer.GetInstance().m_bFinish == false)
         {
             saoqiangMedaiPlayer.GetInstance()._Play();
           
@@ -87,7 +87,7 @@ public class saoqiangManage : MonoBehaviour {
     {
 
         yield return new WaitForSeconds(1.5f);
-        qiangbiisobj(false);
+        qiangdong.gameObject.SetActive(false);
 
 
     }

@@ -92,6 +92,7 @@ public class VideoTests
         Assert.Contains("video: play shicai.mp4 on saoqiangship", output);
         saoqiangManage wall = saoqiangManage.GetInstance();
         Assert.True(wall.shipinqiang[0].activeSelf && wall.zhuan[0].activeSelf && wall.guangxian[0].activeSelf && wall.leihentwo.activeSelf);
+        Assert.True(wall.dianshiqiang.enabled);
         Assert.False(wall.qiangdong.activeSelf || wall.leihenone.activeSelf);
         output = Isolated.Run(Tap(wall.transform.Find("button").gameObject));
         Assert.Contains("android: getMarketing(http://m.shop.example/m/html/activity/yingxiao/index.html?sectionId=74&formType=0,品质不打折 生活不掉价)", output);
