@@ -98,7 +98,7 @@ public class SetQQModes : MonoBehaviour
             EventCenter.SendEvent(new Events(EEvent.FoundgoQQ, obj));
         }
         //通知烤箱玩法检测到食材
-        if (ModelObj.GetInstance().getGalleryObj() != null && ModelObj.GetInstance().getGalleryObj().gameObject.name == "shaoqiang" && (AssetUrlModel.GetInstance().getmaterialName() == "shicai" || AssetUrlModel.GetInstance().getmaterialName() == "Hai" || AssetUrlModel.GetInstance().getmaterialName() == "coyote" || AssetUrlModel.GetInstance().getmaterialName() == "Beekeeper") || (AssetUrlModel.GetInstance().getmaterialName() == "nut" || AssetUrlModel.GetInstance().getmaterialName() == "oatmeal" || AssetUrlModel.GetInstance().getmaterialName() == "olive" || AssetUrlModel.GetInstance().getmaterialName() == "water" || AssetUrlModel.GetInstance().getmaterialName() == "wuchangdami"))
+        if (ModelObj.GetInstance().getGalleryObj() != null && ModelObj.GetInstance().getGalleryObj().gameObject.name == "shaoqiang" && ((AssetUrlModel.GetInstance().getmaterialName() == "shicai" || AssetUrlModel.GetInstance().getmaterialName() == "Hai" || AssetUrlModel.GetInstance().getmaterialName() == "coyote" || AssetUrlModel.GetInstance().getmaterialName() == "Beekeeper") || (AssetUrlModel.GetInstance().getmaterialName() == "nut" || AssetUrlModel.GetInstance().getmaterialName() == "oatmeal" || AssetUrlModel.GetInstance().getmaterialName() == "olive" || AssetUrlModel.GetInstance().getmaterialName() == "water" || AssetUrlModel.GetInstance().getmaterialName() == "wuchangdami")))
         {
             EventCenter.SendEvent(new Events(EEvent.Foundgoshaoqiang, null));
         }

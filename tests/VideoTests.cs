@@ -4,6 +4,7 @@
  * video that the content server sends; the older wall in its own scene.
  */
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -80,6 +81,20 @@ public class VideoTests
             Isolated.Run("track " + walls[i, 0] + " lost\nwait 0.1");
             Assert.True(model == null);
         }
+    }
+
+    [Fact]
+    public void J24_a_wall_picture_whose_content_is_only_a_video_places_no_wall()
+    {
+        if (Isolated.InParent()) return;
+        string assets = Path.Combine(Isolated.ServerData(), "assets.json");
+        File.WriteAllText(assets, File.ReadAllText(assets).Replace("\"102\": \"shaoqiang\"", "\"102\": \"wuchangdami\""));
+        Isolated.Boot();
+        Isolated.Run(EnterAR + "track newvideo found\nwait 1\ntrack newvideo lost\nwait 0.1");
+        string output = Isolated.Run("track wuchangdami found\nwait 2");
+
+        Assert.Contains("server: GET /files/wuchangdami.mp4", output);
+        Assert.Equal(0, Engine.FindAny("wuchangdami").transform.childCount);
     }
 
     [Fact]
