@@ -3,7 +3,7 @@
  * Foundgoshaoqiang event and, when GameManage reports ModesTrue, clones the gallery model from
  * ModelObj under the anchor for the current TrackableName. Each target name has its own anchor and
  * scale, and every branch starts the Start animation and sound on shaoqiangManage. The choice
- * between spawning and only re-showing depends on the child count of shaoqingTrack alone.
+ * between spawning and only re-showing depends on the child count of that target's anchor.
  */
 using UnityEngine;
 
@@ -11,7 +11,7 @@ using UnityEngine;
 public class shaoqiangModeManage : MonoBehaviour
 {
     /// <summary>
-    /// Anchor for the saoqiang target; its child count is the only spawn guard in shaoqiangState.
+    /// Anchor for the saoqiang target.
     /// </summary>
     public Transform shaoqingTrack;
 
@@ -63,9 +63,10 @@ public class shaoqiangModeManage : MonoBehaviour
 
     public void shaoqiangState(Events e)
     {
-        // Only a clone made in the saoqiang branch is parented under shaoqingTrack; the other
-        // branches parent under their own anchors.
-        if (shaoqingTrack.transform.childCount == 0)
+        // Each branch parents its clone under its own anchor, so the anchor of the current target
+        // tells whether its model is already there.
+        Transform track = GameManage.GetInstance().TrackableName == "suyuanHai" ? saoqiangHai : GameManage.GetInstance().TrackableName == "suyuancoyote" ? saoqiangcoyote : GameManage.GetInstance().TrackableName == "biaoping" ? saoqiangbiaoping : GameManage.GetInstance().TrackableName == "wuchangdami" ? wuchangdami : shaoqingTrack;
+        if (track.transform.childCount == 0)
         {
             if (GameManage.GetInstance().ModesTrue)
             {
@@ -150,7 +151,7 @@ public class shaoqiangModeManage : MonoBehaviour
         else
         {
 
-            // When shaoqingTrack already has a child, no clone is made; instead the
+            // When the anchor already has a child, no clone is made; instead the
             // shaoqiangManage object is reactivated and its animation and sound restart.
             if (GameManage.GetInstance().ModesTrue)
             {

@@ -78,6 +78,9 @@ public class VideoTests
             Texture mural = model.transform.Find("shipinqiang/dianshiqiang/bihua").GetComponent<Renderer>().sharedMaterial.mainTexture;
             Assert.Equal(walls[i, 2], mural == null ? null : mural.name);
             Assert.Contains("video: play " + walls[i, 3] + ".mp4 on ship", output);
+            // Told again while its wall shows, the picture keeps the one model under its anchor.
+            Isolated.Capture(() => EventCenter.SendEvent(new Events(EEvent.Foundgoshaoqiang, null)));
+            Assert.Equal(1, Engine.FindAny(walls[i, 1]).transform.childCount);
             Isolated.Run("track " + walls[i, 0] + " lost\nwait 0.1");
             Assert.True(model == null);
         }
