@@ -17,7 +17,7 @@ public class MarkTxtdate
 
     public void cleardata()
    {
-      Name = null;
+      Name.Clear();
     }
 
 

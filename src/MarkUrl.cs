@@ -85,7 +85,7 @@ public class MarkUrl
 
     public void cleardata()
     {
-        MarkList = null;
+        MarkList.Clear();
         MarkdatUrl=null;
         MarxmlUrl  = null;
         MarkerId = null;

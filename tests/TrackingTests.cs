@@ -30,6 +30,13 @@ public class TrackingTests
         Assert.Equal(new[] { 1, 2 }, MarkUrl.GetInstance().MarkList.Keys.OrderBy(k => k));
         Assert.Equal("youhj", MarkUrl.GetInstance().MarkList[1].Name);
         Assert.Equal("ARdemo", SceneManager.GetActiveScene().name);
+
+        // Cleared, the lists take the markers again.
+        MarkUrl.GetInstance().cleardata();
+        MarkTxtdate.GetInstance().cleardata();
+        Isolated.Run("scene LoadCreateType\nwait 1");
+        Assert.Equal(new[] { 1, 2 }, MarkUrl.GetInstance().MarkList.Keys.OrderBy(k => k));
+        Assert.Equal("BwDqg", MarkTxtdate.GetInstance().Name["BwDqg"].MarkerName);
     }
 
     [Fact]
