@@ -35,8 +35,8 @@ public class VuforiaManager_Template : MonoBehaviour
         }
     }
     /// <summary>
-    /// Holds the last dataset created by LoadDataSet; once it is non-null, the load does not run
-    /// again.
+    /// Holds the last dataset created by LoadDataSet; while it is non-null, the load does not run
+    /// again. UnLoadDataSet clears it.
     /// </summary>
     private DataSet m_DataSet;
 
@@ -128,8 +128,8 @@ public class VuforiaManager_Template : MonoBehaviour
     /// <param name="imageTargetBehaviours"></param>
     public void UnLoadDataSet(ImageTargetBehaviour[] imageTargetBehaviours = null)
     {
-        // With no argument, the behaviours from UpdateImageTarget are used; if both are null and
-        // Vuforia is enabled, the later loop throws on Length.
+        // With no argument, the behaviours from UpdateImageTarget are used; if both are null, no
+        // behaviours are destroyed.
         if (m_ImageTargetBehaviours != null && imageTargetBehaviours == null)
         {
             imageTargetBehaviours = m_ImageTargetBehaviours;
@@ -161,7 +161,11 @@ public class VuforiaManager_Template : MonoBehaviour
                 objectTracker.DeactivateDataSet(toDestroyDataSets[i]);
                 objectTracker.DestroyDataSet(toDestroyDataSets[i], true);
             }
-            for (int i = 0; i < imageTargetBehaviours.Length; i++)
+            // m_DataSet, deactivated above, is not among the active ones: it is destroyed here and
+            // cleared, so the next LoadDataSet loads again.
+            if (m_DataSet != null) objectTracker.DestroyDataSet(m_DataSet, true);
+            m_DataSet = null;
+            for (int i = 0; imageTargetBehaviours != null && i < imageTargetBehaviours.Length; i++)
             {
                 // The true arguments here and in DestroyDataSet also remove the trackables and the
                 // behaviours' GameObjects.

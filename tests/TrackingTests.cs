@@ -76,6 +76,12 @@ public class TrackingTests
         Isolated.Run("wait 0.1");
         Assert.Null(GameObject.Find("youhjTarget"));
         Assert.Empty(TrackerManager.Instance.GetTracker<ObjectTracker>().GetActiveDataSets());
+        // Vuforia's start callback, run again, loads them again.
+        VuforiaManager_Template.Instance.Invoke("RegisterVuforiaStartedCallback", 0);
+        Isolated.Run("wait 0.1");
+        Assert.NotNull(GameObject.Find("youhjTarget"));
+        VuforiaManager_Template.Instance.UnLoadDataSet();
+        Isolated.Run("wait 0.1");
 
         GameObject.Find("ARCamera").GetComponent<Vuforia_Template>().enabled = true;
         Isolated.Run("wait 0.2");
