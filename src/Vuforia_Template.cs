@@ -1,7 +1,7 @@
 /*
- * Loads image-target datasets by polling from Update. While Vuforia is enabled and Bool_Loaded is
- * false, it creates and activates one dataset per MarkList entry and then prepares the scene's
- * ImageTargetBehaviours.
+ * Loads image-target datasets by polling from Update. Once Vuforia is enabled, while Bool_Loaded is
+ * false, it creates and activates one dataset per MarkList entry, prepares the scene's
+ * ImageTargetBehaviours and sets Bool_Loaded.
  */
 using UnityEngine;
 using Vuforia;
@@ -47,14 +47,14 @@ public class Vuforia_Template : MonoBehaviour
 
                 //标记激活
                 string path = Application.persistentDataPath;
-                // Bool_Loaded takes only the last Load result. If that load fails or MarkList is
-                // empty, the whole block runs again next frame and UpdateImageTarget adds another
-                // set of handler components.
-                Bool_Loaded = m_Dataset.Load(path + "/" + lvo.Name + ".xml", VuforiaUnity.StorageType.STORAGE_ABSOLUTE);
+                m_Dataset.Load(path + "/" + lvo.Name + ".xml", VuforiaUnity.StorageType.STORAGE_ABSOLUTE);
                 //激活数据集
                 tracker.ActivateDataSet(m_Dataset);
             }
             UpdateImageTarget();
+            // Loaded once, even where a file fails or MarkList is empty, so no later frame
+            // creates the datasets or adds the handler components again.
+            Bool_Loaded = true;
         }
     }
 

@@ -90,6 +90,22 @@ public class TrackingTests
     }
 
     [Fact]
+    public void J17_Vuforia_Template_loads_once_though_the_last_marker_has_no_dataset()
+    {
+        if (Isolated.InParent()) return;
+        File.Delete(Path.Combine(Isolated.ServerData(), "files", "BwDqg.dat"));
+        Isolated.Boot();
+        Isolated.Run("scene LoadCreateType\nwait 1\nwait 0.1");
+        VuforiaManager_Template.Instance.UnLoadDataSet();
+        Isolated.Run("wait 0.1");
+
+        GameObject.Find("ARCamera").GetComponent<Vuforia_Template>().enabled = true;
+        Isolated.Run("wait 0.2");
+        Assert.Single(Object.FindObjectsOfType<ImageTargetBehaviour>());
+        Assert.Single(GameObject.Find("youhjTarget").GetComponents<DefaultTrackableEventHandler>());
+    }
+
+    [Fact]
     public void J17_the_camera_calls_reach_the_camera()
     {
         if (Isolated.InParent()) return;
