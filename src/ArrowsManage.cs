@@ -186,12 +186,12 @@ public class ArrowsManage : MonoBehaviour
 
         // LookAt runs first, but every branch below replaces the rotation with a pure Z rotation.
         Arrows.transform.LookAt(pos.transform);
-        Vector2 posLocal = Camera.main.ScreenToWorldPoint(Arrows.transform.position);
+        Vector2 posLocal = Arrows.transform.position;
         Vector2 arrowPosition = Camera.main.WorldToScreenPoint(pos.transform.position);
 
 
-        // Both differences compare the target's screen point with the arrow position mapped
-        // through ScreenToWorldPoint, and their signs select the quadrant.
+        // Both differences compare the target's screen point with the arrow's own position, which
+        // on the canvas is in screen pixels too, and their signs select the quadrant.
         float changTab = arrowPosition.y - posLocal.y;//两点y差，求出角度
         float changTablook = arrowPosition.x - posLocal.x;//两点x差，求出角度
         float angle = 0;

@@ -113,10 +113,13 @@ public class BallTossTests
         if (Isolated.InParent()) return;
         Isolated.Boot();
         Isolated.Run(Found);
+        // The left arrow stands in the middle of the left edge, level with the character.
+        UI("Arrowsleft").transform.position = new Vector3(0, 960, 0);
 
         Isolated.Run("camera 0 0 0 0 60 0");
         Assert.True(UI("Arrowsleft").activeSelf);
         Assert.False(UI("Arrowsright").activeSelf || UI("Arrowsup").activeSelf || UI("Arrowsdown").activeSelf);
+        Assert.Equal(-1, (UI("Arrowsleft").transform.rotation * Vector3.right).x, 3);
         Isolated.Run("camera 0 0 0 0 -60 0");
         Assert.True(UI("Arrowsright").activeSelf);
         Assert.False(UI("Arrowsleft").activeSelf);
