@@ -375,6 +375,8 @@ public class QQGameModesManage : MonoBehaviour {
                  Sprite;
                 openqiuqiuUIManage.GetInstance().xiaokname.gameObject.SetActive(true);
                 ArrowsManage.GetInstance()._isGameover(true);
+                //时间还原
+                TouchTest.GetInstance().timer = 0f;
                 openqiuqiuUIManage.GetInstance().jianbian.gameObject.SetActive(true);
                 Log.trace("没有存过");
             }

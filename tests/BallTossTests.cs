@@ -108,6 +108,21 @@ public class BallTossTests
     }
 
     [Fact]
+    public void J20_a_plain_tap_throws_nothing_when_DQxiaokui_opens_again_after_a_throw()
+    {
+        if (Isolated.InParent()) return;
+        string assets = Path.Combine(Isolated.ServerData(), "assets.json");
+        File.WriteAllText(assets, File.ReadAllText(assets).Replace("\"101\": \"xiaokui_game\"", "\"101\": \"DQxiaokui\""));
+        Isolated.Boot();
+        Isolated.Run(Found + SwipeUp + "wait 4\nclick Canvas/qiuqiuUI/chenggong/button\nwait 0.5");
+        Assert.True(Engine.FindAny("DQxiaokui(Clone)").activeSelf);
+
+        string output = Isolated.Run("touch began 540 960\ntouch ended 540 960\nwait 0.5");
+        Assert.DoesNotContain("sound: Mp3[4]", output);
+        Assert.Null(Engine.FindAny("ball(Clone)"));
+    }
+
+    [Fact]
     public void J20_the_arrow_of_the_side_the_character_left_by_points_at_it()
     {
         if (Isolated.InParent()) return;
