@@ -35,6 +35,7 @@ public class DQxiaokuiManage : MonoBehaviour
     }
     void Awake()
     {
+        _instance = this;
         // The lookup follows the whole bone path, so renaming or reparenting any bone on it makes
         // Find return null, and this line then throws.
         cap = this.transform.Find("XK_Bip001/XK_Bip001 Pelvis/XK_Bip001 Spine/XK_Bip001 Neck/XK_Bip001 Head/haidaomaozhi").gameObject;
