@@ -117,7 +117,7 @@ public class TouchTest : MonoBehaviour
 
             paths[0] = obj.transform.position;
             paths[2] = new Vector3(pos.transform.position.x, pos.transform.position.y + 0.5f, pos.transform.position.z);
-            paths[1] = new Vector3(paths[2].x / 2, paths[2].y / 2, paths[2].z / 2);
+            paths[1] = new Vector3((paths[0].x + paths[2].x) / 2, (paths[0].y + paths[2].y) / 2, (paths[0].z + paths[2].z) / 2);
             iTween.MoveTo(obj, iTween.Hash("path", paths,
                                          "movetopath", true,
                                          "time", 1.5f,
