@@ -163,7 +163,10 @@ public class VuforiaManager_Template : MonoBehaviour
             }
             // m_DataSet, deactivated above, is not among the active ones: it is destroyed here and
             // cleared, so the next LoadDataSet loads again.
-            if (m_DataSet != null) objectTracker.DestroyDataSet(m_DataSet, true);
+            if (m_DataSet != null)
+            {
+                objectTracker.DestroyDataSet(m_DataSet, true);
+            }
             m_DataSet = null;
             for (int i = 0; imageTargetBehaviours != null && i < imageTargetBehaviours.Length; i++)
             {
