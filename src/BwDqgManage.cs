@@ -108,7 +108,7 @@ public class BwDqgManage : MonoBehaviour
         // keeps the world transform by default, which would leave the panel offset or scaled under
         // the canvas.
         BwDqgNewbie = (GameObject)Resources.Load("BwDqg/UI/BwDqgNewbie");
-        BwDqgNewbie = Instantiate(BwDqgNewbie) as GameObject;
+        BwDqgNewbie = Instantiate(BwDqgNewbie);
         BwDqgNewbie.transform.SetParent(GameObject.Find("Canvas").transform);
 
         BwDqgNewbie.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -135,7 +135,7 @@ public class BwDqgManage : MonoBehaviour
 
 
         GameObject BwDqgGameover = (GameObject)Resources.Load("BwDqg/UI/BwDqgGameover");
-        BwDqgGameover = Instantiate(BwDqgGameover) as GameObject;
+        BwDqgGameover = Instantiate(BwDqgGameover);
         BwDqgGameover.transform.SetParent(GameObject.Find("Canvas").transform);
         BwDqgGameover.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
         BwDqgGameover.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
@@ -164,7 +164,7 @@ public class BwDqgManage : MonoBehaviour
 
 
         BwDqgScoreManage = (GameObject)Resources.Load("BwDqg/UI/BwDqgScoreManage");
-        BwDqgScoreManage = Instantiate(BwDqgScoreManage) as GameObject;
+        BwDqgScoreManage = Instantiate(BwDqgScoreManage);
         BwDqgScoreManage.transform.SetParent(GameObject.Find("Canvas").transform);
 
         BwDqgScoreManage.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -172,7 +172,7 @@ public class BwDqgManage : MonoBehaviour
 
 
         BwDqgTimeManages = (GameObject)Resources.Load("BwDqg/UI/BwDqgTimeManage");
-        BwDqgTimeManages = Instantiate(BwDqgTimeManages) as GameObject;
+        BwDqgTimeManages = Instantiate(BwDqgTimeManages);
         BwDqgTimeManages.transform.SetParent(GameObject.Find("Canvas").transform);
 
         BwDqgTimeManages.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -180,7 +180,7 @@ public class BwDqgManage : MonoBehaviour
 
 
         BwDqgposObj = (GameObject)Resources.Load("BwDqg/Particle/BwDqgposObj");
-        BwDqgposObj = Instantiate(BwDqgposObj) as GameObject;
+        BwDqgposObj = Instantiate(BwDqgposObj);
         BwDqgposObj.transform.SetParent(GameObject.Find("ARCamera").gameObject.transform);
         // The spawn point sits 19.5 units in front of the AR camera, the blade at 3.4 and the
         // shield at 0.59. Because all three are parented to the camera, they follow the device,
@@ -189,13 +189,13 @@ public class BwDqgManage : MonoBehaviour
 
 
         Particle = (GameObject)Resources.Load("BwDqg/Particle/BwDqgKnife");
-        Particle = Instantiate(Particle) as GameObject;
+        Particle = Instantiate(Particle);
         Particle.transform.SetParent(GameObject.Find("ARCamera").gameObject.transform);
         Particle.transform.localPosition = new Vector3(-0.36f, 0f, 3.4f);
 
 
         BwDqgoenz = (GameObject)Resources.Load("BwDqg/Particle/BwDqgoenz");
-        BwDqgoenz = Instantiate(BwDqgoenz) as GameObject;
+        BwDqgoenz = Instantiate(BwDqgoenz);
         BwDqgoenz.transform.SetParent(GameObject.Find("ARCamera").gameObject.transform);
         BwDqgoenz.transform.localPosition = new Vector3(0f, 0f, 0.59f);
         // BwDqgMosterPos looks up "BwDqgposObj(Clone)" by name in its Start, so the spawn point

@@ -65,7 +65,7 @@ public class BwDqgMosterPos : MonoBehaviour
 
 
                 GameObject loadwolfs = (GameObject)Resources.Load("BwDqg/Modes/" + WolfsName[Radomint]);
-                Wolfs = Instantiate(loadwolfs) as GameObject;
+                Wolfs = Instantiate(loadwolfs);
                 Wolfslist.Add(Wolfs);
 
 

@@ -179,7 +179,7 @@ public class BwDqgNewbieUI : MonoBehaviour
 
 
         GameObject obj = (GameObject)Resources.Load("BwDqg/Particle/energy");
-        GameObject Wolfs = Instantiate(obj) as GameObject;
+        GameObject Wolfs = Instantiate(obj);
         // The energy effect takes the position of qxdr; the transform of an inactive object can
         // still be read.
         Wolfs.transform.position = BwdqgNewbieManage.GetInstance().qxdr.transform.position;

@@ -98,7 +98,7 @@ public class BwDqgTouch : MonoBehaviour
         yield return new WaitForSeconds(t);
         GameObject obj = (GameObject)Resources.Load("BwDqg/Particle/energy");
 
-        GameObject Wolfs = Instantiate(obj) as GameObject;
+        GameObject Wolfs = Instantiate(obj);
         Wolfs.transform.position = pos;
     }
     #endregion

@@ -67,7 +67,7 @@ public class LoadAsset : MonoBehaviour {
         string modelUrl = AssetUrlModel.GetInstance().getModelUrl();
         string downUrl = modelUrl;
         string[] names = downUrl.Split('/');
-        string BundleName = names[names.Length - 1].ToString().Split(',')[0];//获取模型Name   
+        string BundleName = names[names.Length - 1].Split(',')[0];//获取模型Name   
 
         _down.CallBack = creatModel;
         _down.LoadAsset(downUrl.Substring(0,downUrl.LastIndexOf(BundleName)), BundleName, "assetbundle", null,true);
@@ -79,7 +79,7 @@ public class LoadAsset : MonoBehaviour {
         string modelUrl = AssetUrlModel.GetInstance().getmaterialUrl();
         string downUrl = modelUrl;
         string[] names = downUrl.Split('/');
-        string BundleName = names[names.Length - 1].ToString().Split(',')[0];//获取模型Name   
+        string BundleName = names[names.Length - 1].Split(',')[0];//获取模型Name   
 
         _down.CallBack = creatvideo;
         _down.LoadAsset(downUrl.Substring(0,downUrl.LastIndexOf(BundleName)), BundleName, "mp4", null, true);

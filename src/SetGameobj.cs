@@ -45,7 +45,7 @@ public class SetGameobj : MonoBehaviour {
             {
                 if (ModelObj.GetInstance().ModeState)
                 {
-                    GameObject temp = (GameObject)Instantiate(ModelObj.GetInstance().getGalleryObj().gameObject, B01Target.transform);
+                    Instantiate(ModelObj.GetInstance().getGalleryObj().gameObject, B01Target.transform);
                     AnimatorManage.GetInstance().stateAnimator(ModesManage.GetInstance().gameObject, "Start");///动画
                     AudioManage.GetInstance().playaudio(true, 0, false);// 加载声音
                     TransEffect[] m = ModesManage.GetInstance().gameObject.GetComponentsInChildren<TransEffect>();
@@ -85,7 +85,7 @@ public class SetGameobj : MonoBehaviour {
                 if (ModelObj.GetInstance().ModeState)
                 {
                     
-                    GameObject temp = (GameObject)Instantiate(ModelObj.GetInstance().getGalleryObj().gameObject, heibanTarget.transform);
+                    Instantiate(ModelObj.GetInstance().getGalleryObj().gameObject, heibanTarget.transform);
                     AnimatorManage.GetInstance().stateAnimator(HbModesManage.GetInstance().gameObject, "Start");
                     HbModesManage.GetInstance().Hbmodestrue();
                     HbMedaiPlayer.GetInstance()._Play();
@@ -120,7 +120,7 @@ public class SetGameobj : MonoBehaviour {
                 if (ModelObj.GetInstance().ModeState)
                 {
                     
-                    GameObject temp = (GameObject)Instantiate(ModelObj.GetInstance().getGalleryObj().gameObject, heibanmianTarget.transform);
+                    Instantiate(ModelObj.GetInstance().getGalleryObj().gameObject, heibanmianTarget.transform);
                     AnimatorManage.GetInstance().stateAnimator(HbmModesManage.GetInstance().gameObject, "Start");
                     HbmModesManage.GetInstance().Hbmodestrue();
                     HbmMedaiPlayer.GetInstance()._Play();

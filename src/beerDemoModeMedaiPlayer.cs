@@ -23,7 +23,7 @@ public class beerDemoModeMedaiPlayer : MonoBehaviour
     void Awake()
     {
         _instance = this;
-        scrMedia.OnEnd += new MediaPlayerCtrl.VideoEnd(OnEnd);
+        scrMedia.OnEnd += OnEnd;
     }
     // Use this for initialization
     void Start()

@@ -26,7 +26,7 @@ public class beerbigDemoModeMedaiPlayer : MonoBehaviour
     void Awake()
     {
         _instance = this;
-        scrMedia.OnEnd += new MediaPlayerCtrl.VideoEnd(OnEnd);
+        scrMedia.OnEnd += OnEnd;
     }
     // Use this for initialization
     void Start()

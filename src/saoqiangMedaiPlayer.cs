@@ -18,7 +18,7 @@ public class saoqiangMedaiPlayer : MonoBehaviour {
     private void Awake()  //Awake初始化
     {
         _instance = this;
-        scrMedia.OnEnd += new MediaPlayerCtrl.VideoEnd(OnEnd);
+        scrMedia.OnEnd += OnEnd;
     }
     // Use this for initialization
     void Start()
