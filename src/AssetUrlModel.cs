@@ -82,8 +82,7 @@ public class AssetUrlModel
         {
             if (!GameUtil.isEmpty(urlDateJson["materialType"]))
             {
-                int type = int.Parse(urlDateJson["materialType"].ToString());
-                _materialType = type;
+                _materialType = int.Parse(urlDateJson["materialType"].ToString());
                 Log.trace("此资源的类型" + "=" + _materialType);
             }
         }

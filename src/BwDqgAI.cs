@@ -32,8 +32,7 @@ public class BwDqgAI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 tempt = target.transform.position;
-        transform.LookAt(new Vector3(tempt.x, tempt.y, tempt.z));
+        transform.LookAt(target.transform.position);
         transform.Translate(moveSpeed * Vector3.forward * Time.deltaTime, Space.Self);
 
 

@@ -121,8 +121,7 @@ public class DownLoadCenter : MonoBehaviour
                 Dictionary<string, Object> data = _loadedBundle[i] as Dictionary<string, Object>;
                 if (data.ContainsKey(name))
                 {
-                    AssetBundle assetb = data[name] as AssetBundle; // 对象名字
-                    CallBack(type, assetb); //最后返回数据结果即可  返回assetbundle
+                    CallBack(type, data[name] as AssetBundle); //最后返回数据结果即可  返回assetbundle
                     return;
                 }
             }
@@ -670,8 +669,7 @@ public class DownLoadCenter : MonoBehaviour
             Dictionary<string, Object> data = _loadedBundle[i] as Dictionary<string, Object>;
             if (data.ContainsKey(name))
             {
-                AssetBundle assetb = data[name] as AssetBundle; // 对象名字
-                return assetb;
+                return data[name] as AssetBundle;
             }
         }
         return null;

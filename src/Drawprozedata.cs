@@ -62,10 +62,9 @@ public class Drawprozedata
             // success to false.
             if (urlDateJson["success"] !=null)
             {
-                string tempstring = urlDateJson["success"].ToString();
                 // Boolean.Parse ignores case, so True and true both parse, while any other text
                 // throws a FormatException.
-                success = Boolean.Parse(tempstring);
+                success = Boolean.Parse(urlDateJson["success"].ToString());
                 Debug.Log(success);
             }
             else

@@ -70,8 +70,7 @@ public class EventCenter
 	/// </summary>
 	public static void SendEvent(EEvent evtid)
 	{
-		Events evt = new Events((int)evtid);
-		_dispacher.DispatchEvent(evt);
+		_dispacher.DispatchEvent(new Events((int)evtid));
 	}
 	
 }

@@ -50,8 +50,7 @@ public class GameManage : MonoBehaviour
 
     public void ResetState(Events e)
     {
-        object data = e.Data;
-        GameObject CaiPiingobj = data as GameObject;
+        GameObject CaiPiingobj = e.Data as GameObject;
         EventCenter.SendEvent(new Events(EEvent.QQopen, CaiPiingobj));
 
     }

@@ -64,8 +64,7 @@ public class LoadAsset : MonoBehaviour {
   
     private void loadBundle()
     {
-        string modelUrl = AssetUrlModel.GetInstance().getModelUrl();
-        string downUrl = modelUrl;
+        string downUrl = AssetUrlModel.GetInstance().getModelUrl();
         string[] names = downUrl.Split('/');
         string BundleName = names[names.Length - 1].Split(',')[0];//获取模型Name   
 
@@ -76,8 +75,7 @@ public class LoadAsset : MonoBehaviour {
 
     private void loadvideo()
     {
-        string modelUrl = AssetUrlModel.GetInstance().getmaterialUrl();
-        string downUrl = modelUrl;
+        string downUrl = AssetUrlModel.GetInstance().getmaterialUrl();
         string[] names = downUrl.Split('/');
         string BundleName = names[names.Length - 1].Split(',')[0];//获取模型Name   
 

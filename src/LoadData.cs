@@ -61,8 +61,7 @@ public class LoadData : MonoBehaviour
     /// <param name="e"></param>
     private void recevieUpdateVersion(Events e)
     {
-        string Htttpstr = string.Empty;
-        string jsonstr = GameUtil.JsonSerialize(Htttpstr);
+        string jsonstr = GameUtil.JsonSerialize(string.Empty);
         Proxy.getUpdateVersio(UrlPath.UpdateVersion, jsonstr);
     }
 

@@ -95,8 +95,7 @@ public class LoadMarkdateManage : MonoBehaviour {
             var _dat = w.bytes;
             var len = _dat.Length;
             CreateFileMark(Application.persistentDataPath + "/" + MarkUrl.GetInstance().getMarkName() + ".txt", _dat, len);
-            Dictionary<string, object> arr = null;
-            arr = GameUtil.JsonDeserializeDics(w.text);
+            Dictionary<string, object> arr = GameUtil.JsonDeserializeDics(w.text);
             Txtawadlict = arr["_data"] as List<object>;
             foreach (object item in Txtawadlict)
             {

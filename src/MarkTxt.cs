@@ -13,6 +13,5 @@ public class MarkTxt
 
     public void cleardata()
     {
-        MarkTxt M = null;
     }
 }

@@ -74,8 +74,7 @@ public class PoolCenter
     //从池中取出对象
     public Transform getObject(string spawnPoolName, string poolName)
     {
-        Transform trans = GetSpawnPool(spawnPoolName).Spawn(poolName);
-        return trans;
+        return GetSpawnPool(spawnPoolName).Spawn(poolName);
     }
 
     //重复使用该方法clear

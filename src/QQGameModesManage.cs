@@ -167,8 +167,7 @@ public class QQGameModesManage : MonoBehaviour {
             if (PlayerPrefs.HasKey("PlayerScore"))
             {
                 Log.trace("存过");
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -189,8 +188,7 @@ public class QQGameModesManage : MonoBehaviour {
             else
             {
                 openqiuqiuUIManage.GetInstance().jianbian.gameObject.SetActive(true);
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -218,8 +216,7 @@ public class QQGameModesManage : MonoBehaviour {
             if (PlayerPrefs.HasKey("PlayerScore"))
             {
                 Log.trace("存过");
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -240,8 +237,7 @@ public class QQGameModesManage : MonoBehaviour {
             else
             {
                 openqiuqiuUIManage.GetInstance().jianbian.gameObject.SetActive(true);
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -270,8 +266,7 @@ public class QQGameModesManage : MonoBehaviour {
             if (PlayerPrefs.HasKey("PlayerScore"))
             {
                 Log.trace("存过");
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -297,8 +292,7 @@ public class QQGameModesManage : MonoBehaviour {
             else
             {
                 openqiuqiuUIManage.GetInstance().jianbian.gameObject.SetActive(true);
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -335,8 +329,7 @@ public class QQGameModesManage : MonoBehaviour {
             if (PlayerPrefs.HasKey("PlayerScore"))
             {
                 Log.trace("存过");
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -359,8 +352,7 @@ public class QQGameModesManage : MonoBehaviour {
             }
             else
             {
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -390,8 +382,7 @@ public class QQGameModesManage : MonoBehaviour {
             if (PlayerPrefs.HasKey("PlayerScore"))
             {
                 Log.trace("存过");
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -413,8 +404,7 @@ public class QQGameModesManage : MonoBehaviour {
             }
             else
             {
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -444,8 +434,7 @@ public class QQGameModesManage : MonoBehaviour {
             if (PlayerPrefs.HasKey("PlayerScore"))
             {
                 Log.trace("存过");
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);
@@ -471,8 +460,7 @@ public class QQGameModesManage : MonoBehaviour {
             }
             else
             {
-                object data = e.Data;
-                QQobj = data as GameObject;
+                QQobj = e.Data as GameObject;
                 QQobj.transform.position = QQpos.transform.position;
                 QQobj.transform.rotation = QQpos.transform.rotation;
                 QQobj.gameObject.SetActive(true);

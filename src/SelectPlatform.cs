@@ -14,9 +14,7 @@ public class SelectPlatform : MonoBehaviour
         Type t = typeof(AndroidInterface);
         // GetMethod matches case-sensitively, so funName must be spelled exactly like the method.
         MethodInfo m = t.GetMethod(funName);
-        object[] tmpParams = new object[] { data };
-    
-        m.Invoke(android, tmpParams);
+        m.Invoke(android, new object[] { data });
     }
 
 }

@@ -135,8 +135,7 @@ public class VuforiaManager_Template : MonoBehaviour
             imageTargetBehaviours = m_ImageTargetBehaviours;
         }
         // 判断Vuforia是否有效
-        bool isactive = VuforiaRuntimeUtilities.IsVuforiaEnabled();
-        if (isactive)
+        if (VuforiaRuntimeUtilities.IsVuforiaEnabled())
         {
             //设置对象追踪器
             ObjectTracker objectTracker = TrackerManager.Instance.GetTracker<ObjectTracker>();

@@ -96,9 +96,8 @@ public class beerDemoModeMangae : MonoBehaviour
     }
     private void setManitex()
     {
-        Vector2 v = new Vector2(1, 1);
         // A scale of (1,1) maps the video texture exactly once across the plane.
-        videoPlane.gameObject.GetComponent<Renderer>().material.SetTextureScale("_MainTex", v);
+        videoPlane.gameObject.GetComponent<Renderer>().material.SetTextureScale("_MainTex", new Vector2(1, 1));
     }
     public void _StopVideo()
     {

@@ -40,8 +40,7 @@ public class SaoqiangCameraray : MonoBehaviour
                 Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit, 1000)) {
-                    string names = hit.collider.name;
-                    if (names == "button")
+                    if (hit.collider.name == "button")
                     {
                         SelectPlatform.SendMessage("getMarketing", "http://m.shop.example/m/html/activity/yingxiao/index.html?sectionId=74&formType=0,品质不打折 生活不掉价");
                         Debug.Log("按到了");

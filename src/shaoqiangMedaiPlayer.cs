@@ -53,8 +53,7 @@ public class shaoqiangMedaiPlayer : MonoBehaviour
 
     public void _Load()
     {
-        string loader = "file://" + Application.persistentDataPath + "/" + AssetUrlModel.GetInstance().getmaterialName() + ".mp4";
-        scrMedia.Load(loader);
+        scrMedia.Load("file://" + Application.persistentDataPath + "/" + AssetUrlModel.GetInstance().getmaterialName() + ".mp4");
 
     }
     public void _pause()
