@@ -11,7 +11,7 @@ public class BwDqgKnife : MonoBehaviour
     /// <summary>
     /// Seconds of dragging added up since the last slash sound.
     /// </summary>
-    float rayHit;
+    float dragTime;
 
     /// <summary>
     /// A reused buffer for the screen point that is turned back into a world position.
@@ -56,14 +56,14 @@ public class BwDqgKnife : MonoBehaviour
 
                 // The sound plays once more than 0.15 seconds of drag time have gathered; at 60
                 // frames per second this is about every tenth frame.
-                rayHit += Time.deltaTime;
-                if (rayHit > 0.15)
+                dragTime += Time.deltaTime;
+                if (dragTime > 0.15)
                 {
                     Vector3 playerPos = Camera.main.transform.position;
                     AudioSource.PlayClipAtPoint(swordSlashSounds[0], playerPos);
 
                     Debug.Log("播放声音");
-                    rayHit = 0;
+                    dragTime = 0;
                 }
             }
 

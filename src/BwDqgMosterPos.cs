@@ -71,10 +71,10 @@ public class BwDqgMosterPos : MonoBehaviour
 
                 // The x offset is in -3..2 and the y offset in -6..5; z stays at the depth of the
                 // spawn point.
-                int di1 = UnityEngine.Random.Range(-3, 3);
-                int di2 = UnityEngine.Random.Range(-6, 6);
+                int offsetX = UnityEngine.Random.Range(-3, 3);
+                int offsetY = UnityEngine.Random.Range(-6, 6);
 
-                Wolfs.transform.position = new Vector3(posObj.position.x + di1, posObj.position.y + di2, posObj.position.z);
+                Wolfs.transform.position = new Vector3(posObj.position.x + offsetX, posObj.position.y + offsetY, posObj.position.z);
 
 
             }
@@ -104,9 +104,9 @@ public class BwDqgMosterPos : MonoBehaviour
         // forward (0,0,1) with rdm 2 gives (2,2,12).
         dis.y = 0;
         dis = dis.normalized;  //归一化距离
-        float dis2 = 10;   //距离适当调小,防止超出删除范围
+        float distance = 10;   //距离适当调小,防止超出删除范围
 
-        pos = dis * dis2;
+        pos = dis * distance;
 
         int rdm = UnityEngine.Random.Range(-3, 3);
         /*把随机数添加到位置上*/

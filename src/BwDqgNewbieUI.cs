@@ -179,10 +179,10 @@ public class BwDqgNewbieUI : MonoBehaviour
 
 
         GameObject obj = (GameObject)Resources.Load("BwDqg/Particle/energy");
-        GameObject Wolfs = Instantiate(obj);
+        GameObject energy = Instantiate(obj);
         // The energy effect takes the position of qxdr; the transform of an inactive object can
         // still be read.
-        Wolfs.transform.position = BwdqgNewbieManage.GetInstance().qxdr.transform.position;
+        energy.transform.position = BwdqgNewbieManage.GetInstance().qxdr.transform.position;
 
 
         BwDqgNewbiethree.gameObject.SetActive(false);

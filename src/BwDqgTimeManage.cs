@@ -65,9 +65,9 @@ public class BwDqgTimeManage : MonoBehaviour
                 if (mss.Length >= 2)
                 {
 
-                    string hj = mss.Remove(1);
-                    int mmc = Convert.ToInt32(hj);
-                    shimiao.sprite = textureArray[mmc];
+                    string tensText = mss.Remove(1);
+                    int tens = Convert.ToInt32(tensText);
+                    shimiao.sprite = textureArray[tens];
                 }
                 else if (mss.Length == 1)
                 {

@@ -98,8 +98,8 @@ public class BwDqgTouch : MonoBehaviour
         yield return new WaitForSeconds(t);
         GameObject obj = (GameObject)Resources.Load("BwDqg/Particle/energy");
 
-        GameObject Wolfs = Instantiate(obj);
-        Wolfs.transform.position = pos;
+        GameObject energy = Instantiate(obj);
+        energy.transform.position = pos;
     }
     #endregion
 

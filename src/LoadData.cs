@@ -70,8 +70,8 @@ public class LoadData : MonoBehaviour
         Debug.Log(e.Data);
         if (e.Data != null)
         {
-            Dictionary<string, object> json2 = e.Data as Dictionary<string, object>;
-            Dictionary<string, object> updateVersioData = GameUtil.JsonDeserializeDics(GameUtil.JsonSerialize(json2["_data"]));
+            Dictionary<string, object> json = e.Data as Dictionary<string, object>;
+            Dictionary<string, object> updateVersioData = GameUtil.JsonDeserializeDics(GameUtil.JsonSerialize(json["_data"]));
 
             Debug.Log(updateVersioData["iosVersion"]);
         }
@@ -101,14 +101,14 @@ public class LoadData : MonoBehaviour
 
         if (e.Data != null)
         {
-            Dictionary<string, object> json3 = e.Data as Dictionary<string, object>;
-            Dictionary<string, object> urlDate = GameUtil.JsonDeserializeDics(GameUtil.JsonSerialize(json3["_data"]));
+            Dictionary<string, object> json = e.Data as Dictionary<string, object>;
+            Dictionary<string, object> urlDate = GameUtil.JsonDeserializeDics(GameUtil.JsonSerialize(json["_data"]));
             AssetUrlModel.GetInstance().initparam1(urlDate);
             List<object> arMaterialLists = urlDate["arMaterialList"] as List<object>;
-            foreach (object arMaterialList in arMaterialLists)
+            foreach (object arMaterial in arMaterialLists)
             {
-                Dictionary<string, object> arMaterialListDic = arMaterialList as Dictionary<string, object>;
-                AssetUrlModel.GetInstance().initDate(arMaterialListDic);
+                Dictionary<string, object> arMaterialDic = arMaterial as Dictionary<string, object>;
+                AssetUrlModel.GetInstance().initDate(arMaterialDic);
 
 
                 EventCenter.SendEvent(new Events(EEvent.loadDataFinish));

@@ -13,9 +13,9 @@ public class ReceiveMessage : MonoBehaviour
     /*
      * 设置userid "memberId"
      */
-    public void GetUserId(string json)
+    public void GetUserId(string userId)
     {
-        int memberId = int.Parse(json);
+        int memberId = int.Parse(userId);
         Debug.Log(memberId);
         UserModel.GetInstance().setmemberId(memberId);
     }

@@ -73,12 +73,12 @@ public class beerDemManage : MonoBehaviour
         {
                 if (GameManage.GetInstance().ModesTrue == true)
             {
-                GameObject beerDemoloadings = GameObject.Instantiate(ModelObj.GetInstance().getGalleryObj().gameObject);
+                GameObject beerDemoModel = GameObject.Instantiate(ModelObj.GetInstance().getGalleryObj().gameObject);
                 Loading.Instance.beerDemoloading.gameObject.SetActive(false);
-                beerDemoloadings.SetActive(true);
-                beerDemoloadings.transform.parent = beerDemoMode.transform;
-                beerDemoloadings.transform.localPosition = new Vector3(0.048f, 0f, -0.24f);
-                beerDemoloadings.transform.localEulerAngles = new Vector3(-90f, -180, 0f);
+                beerDemoModel.SetActive(true);
+                beerDemoModel.transform.parent = beerDemoMode.transform;
+                beerDemoModel.transform.localPosition = new Vector3(0.048f, 0f, -0.24f);
+                beerDemoModel.transform.localEulerAngles = new Vector3(-90f, -180, 0f);
                 beerDemoModeMangae.GetInstance().StartPlayVideo();
             }
             else if (GameManage.GetInstance().ModesTrue == true)

@@ -44,9 +44,9 @@ public class saoqiangManage : MonoBehaviour {
     {
 
     }
-    public void qiangbiisobj(bool Gobj)
+    public void qiangbiisobj(bool state)
     {
-        if (Gobj==true)
+        if (state==true)
         {
 
             dianshiqiang.enabled = true;

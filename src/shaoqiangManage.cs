@@ -75,9 +75,9 @@ public class shaoqiangManage : MonoBehaviour
     }
 
     //带有动画帧的UI检测
-    public void qiangbiisobj(bool Gobj)
+    public void qiangbiisobj(bool state)
     {
-        if (Gobj)
+        if (state)
         {
             qiangdong.gameObject.SetActive(true);
         }
@@ -104,29 +104,29 @@ public class shaoqiangManage : MonoBehaviour
         // call throws. An unknown name leaves the current texture in place.
         if (GameManage.GetInstance().TrackableName == "suyuanHai")
         {
-            GameObject shipinqiang2 = shipinqiang.transform.Find("dianshiqiang/bihua").gameObject;
+            GameObject bihua = shipinqiang.transform.Find("dianshiqiang/bihua").gameObject;
 
-            shipinqiang2.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Mark/bihuaHai");
+            bihua.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Mark/bihuaHai");
 
         }
         if (GameManage.GetInstance().TrackableName == "saoqiang")
         {
-            GameObject shipinqiang2 = shipinqiang.transform.Find("dianshiqiang/bihua").gameObject;
+            GameObject bihua = shipinqiang.transform.Find("dianshiqiang/bihua").gameObject;
 
-            shipinqiang2.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Mark/bihua");
+            bihua.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Mark/bihua");
         }
         if (GameManage.GetInstance().TrackableName == "suyuancoyote")
         {
-            GameObject shipinqiang2 = shipinqiang.transform.Find("dianshiqiang/bihua").gameObject;
+            GameObject bihua = shipinqiang.transform.Find("dianshiqiang/bihua").gameObject;
 
-            shipinqiang2.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Mark/bihuacoyote");
+            bihua.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Mark/bihuacoyote");
 
         }
         if (GameManage.GetInstance().TrackableName == "biaoping")
         {
-            GameObject shipinqiang2 = shipinqiang.transform.Find("dianshiqiang/bihua").gameObject;
+            GameObject bihua = shipinqiang.transform.Find("dianshiqiang/bihua").gameObject;
 
-            shipinqiang2.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Mark/biaoping");
+            bihua.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Mark/biaoping");
         }
 
 
