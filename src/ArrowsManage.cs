@@ -186,14 +186,14 @@ public class ArrowsManage : MonoBehaviour
 
         // LookAt runs first, but every branch below replaces the rotation with a pure Z rotation.
         Arrows.transform.LookAt(pos.transform);
-        Vector2 posLocal = Arrows.transform.position;
-        Vector2 arrowPosition = Camera.main.WorldToScreenPoint(pos.transform.position);
+        Vector2 arrowPos = Arrows.transform.position;
+        Vector2 targetPos = Camera.main.WorldToScreenPoint(pos.transform.position);
 
 
         // Both differences compare the target's screen point with the arrow's own position, which
         // on the canvas is in screen pixels too, and their signs select the quadrant.
-        float changTab = arrowPosition.y - posLocal.y;//两点y差，求出角度
-        float changTablook = arrowPosition.x - posLocal.x;//两点x差，求出角度
+        float changTab = targetPos.y - arrowPos.y;//两点y差，求出角度
+        float changTablook = targetPos.x - arrowPos.x;//两点x差，求出角度
         float angle = 0;
 
         // Angles are in degrees, with 0 pointing right. For example, dx 100 and dy 100 give 45 and
@@ -221,12 +221,12 @@ public class ArrowsManage : MonoBehaviour
             {
                 if (changTab > 0)//右上
                 {
-                    angle = Mathf.Atan2(Mathf.Abs(changTab), Mathf.Abs(changTablook)) * 180 / Mathf.PI;
+                    angle = Mathf.Atan2(Mathf.Abs(changTab), Mathf.Abs(changTablook)) * Mathf.Rad2Deg;
                     Arrows.transform.rotation = Quaternion.Euler(0, 0, 360 + angle);//右上
                 }
                 else if (changTab < 0)//右下
                 {
-                    angle = Mathf.Atan2(Mathf.Abs(changTab), Mathf.Abs(changTablook)) * 180 / Mathf.PI;
+                    angle = Mathf.Atan2(Mathf.Abs(changTab), Mathf.Abs(changTablook)) * Mathf.Rad2Deg;
                     Arrows.transform.rotation = Quaternion.Euler(0, 0, 360 - angle);//右下
                 }
                 else
@@ -239,12 +239,12 @@ public class ArrowsManage : MonoBehaviour
         {
             if (changTab > 0)
             {
-                angle = Mathf.Atan2(Mathf.Abs(changTab), Mathf.Abs(changTablook)) * 180 / Mathf.PI;
+                angle = Mathf.Atan2(Mathf.Abs(changTab), Mathf.Abs(changTablook)) * Mathf.Rad2Deg;
                 Arrows.transform.rotation = Quaternion.Euler(0, 0, 540 - angle);//左上
             }
             else if (changTab < 0)
             {
-                angle = Mathf.Atan2(Mathf.Abs(changTab), Mathf.Abs(changTablook)) * 180 / Mathf.PI;
+                angle = Mathf.Atan2(Mathf.Abs(changTab), Mathf.Abs(changTablook)) * Mathf.Rad2Deg;
                 Arrows.transform.rotation = Quaternion.Euler(0, 0, 540 + angle);//左下
             }
             else
